@@ -522,7 +522,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
         {
             var crudColeta = new CrudColeta();
             _coletas = crudColeta.BuscarColeta(IdTanque);
-            ListViewColeta.Adapter = new ListViewAdapter<Coleta>(this, Resource.Layout.ColetaAdapter, _coletas, ColetaAdapter);
+            ListViewColeta.Adapter = new ComplexAdapter<Coleta>(this, Resource.Layout.ColetaAdapter, _coletas, ColetaAdapter);
             // An ordinary tank gets one collection, so the form is hidden once one exists; a
             // shared tank keeps the form for further dates, limited to one per day in
             // SalvarColeta.
@@ -740,7 +740,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                 var rotaObj = new CrudRota().Buscar(CodigoRota);
                 // Covos routes get a reception record created here before the collection is saved,
                 // so BuscarDadosRecepcaoColeta below finds it and links the collection to it.
-                if (!TanqueComunitario && rotaObj != null && rotaObj.Tipo == TipoRota.Covos)
+                if (!TanqueComunitario && rotaObj != null && rotaObj.Tipo == ERota.Covos)
                 {
                     decimal.TryParse(TxtTemperatura.Text, out decimal temperatura);
                     var cc = new CrudConfiguracoes();

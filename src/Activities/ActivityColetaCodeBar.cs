@@ -1,24 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Web;
-using System.Xml.Serialization;
 using System.Globalization;
 using Android.App;
 using Android.Content;
-using Android.Net;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Android.Util;
-using Android.Speech;
-using Android.Hardware;
-using Android.Graphics;
-using Android.Media;
-using Android.Media.Audiofx;
-using Java.Util;
-using Java.IO;
 using Braneza.RecepcaoLeite.Droid.Util;
 using Braneza.RecepcaoLeite.Droid.Dados;
 using Braneza.RecepcaoLeite.Droid.RecepcaoLeiteService;
@@ -299,8 +286,65 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
             }
         }
 
+        /// <summary>
+        /// The code read is a producer's registration: the route stop whose producer has it gives
+        /// the tank, the route and whether the tank has associated producers.
+        /// </summary>
+        private void BuscarCodeBar()
+        {
+            string _codigo = TxtInputString.Text?.Trim();
+
+            if (string.IsNullOrEmpty(_codigo))
+                return;
+
+            CrudRotaItens _crudRotaItens = new CrudRotaItens();
+
+            foreach (Rota _rota in new CrudRota().ListarRota())
+            {
+                RotaItens _rotaItem = _crudRotaItens.Listar(_rota.IdRota).FirstOrDefault(t => t.Matricula == _codigo);
+
+                if (_rotaItem == null)
+                    continue;
+
+                this.IdTanque = _rotaItem.IdTanque;
+                this.CodigoRota = _rota.Codigo;
+                this.TanqueComunitario = new CrudTanque().ExisteTanqueAssociado(_rotaItem.IdTanque);
+
+                PreencherProdutor();
+                DateTimePicker();
+                this.LinearLayoutGeral.Visibility = ViewStates.Visible;
+                return;
+            }
+
+            this.LinearLayoutGeral.Visibility = ViewStates.Gone;
+            MessageBox.Show(this, "Erro!", "Produtor não encontrado nas rotas do frete: " + _codigo, false);
+        }
+
         private void ImprimirTikcet(DateTime dataHora, decimal quantidade, decimal temperatura, string codeBar)
         {
+            CrudConfiguracoes _crudConfiguracoes = new CrudConfiguracoes();
+            Produtor _produtorObj = new CrudProdutor().Buscar(this.IdTanque);
+
+            string _texto = "************************\n";
+            _texto += _produtorObj.Matricula + " " + _produtorObj.NomeRazaoSocial.ToUpper() + "\n";
+            _texto += string.Format("Rota:{0} Ponto:{1} {2}\n", this.CodigoRota, _produtorObj.PontoDeColeta, _produtorObj.PropriedadeDescricao.ToUpper());
+            _texto += this._produtos[SpinnerProduto.SelectedItemPosition].Descricao + "\n";
+            _texto += string.Format("Qtd.:{0} Temp.:{1}\n", quantidade, temperatura);
+            _texto += string.Format("Data:{0:dd/MM/yy HH:mm}\n", dataHora);
+            _texto += "Resp.:" + _crudConfiguracoes.FreteiroNome + " " + _crudConfiguracoes.FreteiroPlaca + "\n";
+
+            // The collection is already saved, so a printer error is only shown.
+            try
+            {
+                using (PrinterHelper _printerHelper = new PrinterHelper())
+                {
+                    _printerHelper.ImprimirTicket(_texto, codeBar);
+                }
+            }
+            catch (Exception exErroImpressao)
+            {
+                MessageBox.Show(this, "Erro ao imprimir", exErroImpressao.Message, false);
+            }
         }
 
         protected override void OnCreate(Bundle bundle)
@@ -321,9 +365,10 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
 
                 ButSalvar.Click += ButSalvar_Click;
 
-                ButtonBuscarCodeBar.Click += async (c, d) =>
+                ButtonBuscarCodeBar.Click += (c, d) =>
                 {
-                 };
+                    BuscarCodeBar();
+                };
 
                 // The general section starts hidden here.
                 this.LinearLayoutGeral.Visibility = ViewStates.Gone;
@@ -333,6 +378,12 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                     args.Handled = false;
 
                     var keyCode = args.KeyCode;
+                    // A scanner types the code and sends Enter, which searches it.
+                    if (keyCode == Keycode.Enter && args.Event.Action == KeyEventActions.Down)
+                    {
+                        BuscarCodeBar();
+                        args.Handled = true;
+                    }
                 };
 
 

@@ -3,7 +3,7 @@ using Braneza.RecepcaoLeite.Droid.Printer;
 using System;
 using System.Data;
 using System.Globalization;
-using static Braneza.RecepcaoLeite.Droid.RecepcaoLeiteService;
+using Braneza.RecepcaoLeite.Droid.RecepcaoLeiteService;
 
 
 namespace Braneza.RecepcaoLeite.Droid.Dados

@@ -2,7 +2,7 @@ using Mono.Data.Sqlite;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using static Braneza.RecepcaoLeite.Droid.RecepcaoLeiteService;
+using Braneza.RecepcaoLeite.Droid.RecepcaoLeiteService;
 
 namespace Braneza.RecepcaoLeite.Droid.Dados
 {

@@ -1,5 +1,4 @@
 using Mono.Data.Sqlite;
-using Braneza.RecepcaoLeite.Droid.Interface_Service;
 using System;
 using System.Collections.Generic;
 using System.Text;

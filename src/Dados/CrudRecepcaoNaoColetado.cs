@@ -74,11 +74,14 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
         }
 
         /// <summary>
-        /// Always returns false whatever the tank and date.
+        /// Whether the tank already has a non-collection entry on the calendar day of data.
         /// </summary>
         public bool ExisteLancamentoNaoColeta(int idTanque, DateTime data)
         {
-            return false;
+            return CrudGeneric.Instance.ExecutarConsulta("select Codigo from ttRecepcaoLeiteMotivoNaoColeta where IdTanque=@IdTanque and date(Data)=date(@Data)",
+                r => r.GetInt32(0),
+                new SqliteParameter("IdTanque", idTanque),
+                new SqliteParameter("Data", data.Date)).Any();
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace Braneza.RecepcaoLeite.Droid.Extender
 {
     public static class AlertDialogExtensions
     {
-        public static void ShowPicker<T>(string title, string message, Activity context, List<T> items, System.Action<T> successAction = null, System.Action cancelAction = null)
+        public static void ShowPicker<T>(this string title, string message, Activity context, List<T> items, System.Action<T> successAction = null, System.Action cancelAction = null)
         {
             var listView = new ListView(context);
             listView.ChoiceMode = ChoiceMode.Single;

@@ -1,0 +1,23 @@
+using System;
+using System.Data;
+
+namespace Braneza.RecepcaoLeite.Droid.Erros
+{
+	/// <summary>
+	/// Falha de acesso ao banco de dados, com a query e os parâmetros que a causaram.
+	/// </summary>
+	public class DadosException : Exception
+	{
+		public DadosException(string message, string query, IDataParameter[] parametros, IDbConnection connection, Exception innerException)
+			: base(message + ": " + innerException?.Message, innerException)
+		{
+			Query = query;
+			Parametros = parametros;
+			ConnectionString = connection?.ConnectionString;
+		}
+
+		public string ConnectionString { get; }
+		public IDataParameter[] Parametros { get; }
+		public string Query { get; }
+	}
+}
