@@ -196,11 +196,10 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
 
                     CrudConfiguracoes _crudConfiguracao = new CrudConfiguracoes();
                     CrudDadosRecepcaoColeta _crudRotaColeta = new CrudDadosRecepcaoColeta();
-                    // Any volume already recorded for this tank on the route is added to the new
+                    // Salvar adds any volume already recorded for this tank on the route to the new
                     // quantity. For example, 300 already stored plus 200 entered saves 500 as the
                     // available volume.
-                    DadosRecepcaoColeta _rotaColeta = _crudRotaColeta.Listar().FirstOrDefault(t => t.IdTanque == this.IdTanque);
-                    decimal _quantidadeDisponivel = Convert.ToDecimal(this.TxtQuantidade.Text, System.Globalization.CultureInfo.InvariantCulture) + (_rotaColeta == null ? (decimal)0 : _rotaColeta.VolumeColeta);
+                    decimal _quantidadeDisponivel = Convert.ToDecimal(this.TxtQuantidade.Text, System.Globalization.CultureInfo.InvariantCulture);
 
                     string _rotaTransportadorId = _crudRotaColeta.Salvar(this.CodigoRota,
                         DateTime.Now,
