@@ -4,6 +4,7 @@ using System.Reflection;
 using Android.App;
 using Android.Content;
 using Braneza.RecepcaoLeite.Droid.Dados;
+using Braneza.RecepcaoLeite.Server;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,6 +22,7 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
 
         protected TesteBase()
         {
+            Directory.CreateDirectory(Pasta);
             Host.Parar();
             var campo = typeof(CrudGeneric).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
             ((CrudGeneric)campo.GetValue(null))?.Connection.Close();
@@ -30,9 +32,20 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             File.Delete(Path.Combine(pastaBanco, $"RecepcaoLeite.v{CrudGeneric.BdVersion}.bd3"));
         }
 
+        protected Servidor Servidor;
+
+        /// <summary>The stand-in server on 127.0.0.1:9000, answering from its data file and storing what it receives in a file of this test.</summary>
+        protected Servidor IniciarServidor()
+        {
+            Servidor = new Servidor(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dados.xml"), Path.Combine(Pasta, "recebidos.xml")) { Log = TextWriter.Null };
+            Servidor.Iniciar();
+            return Servidor;
+        }
+
         public virtual void Dispose()
         {
             Host.Parar();
+            Servidor?.Parar();
             if (Directory.Exists(Pasta)) Directory.Delete(Pasta, true);
         }
 
