@@ -704,8 +704,9 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
 
                 var crudRecepcaoNaoColetado = new CrudRecepcaoNaoColetado();
                 // Checked with the final collection date, so a shared-tank collection cannot land
-                // on a day that already has a non-collection entry.
-                if (crudRecepcaoNaoColetado.ExisteLancamentoNaoColeta(IdTanque, dataHora.Date))
+                // on a day that already has a non-collection entry; a shared tank's entry is on the
+                // shared tank id, as the menu asks.
+                if (crudRecepcaoNaoColetado.ExisteLancamentoNaoColeta(TanqueComunitario ? IdTanqueComunitario : IdTanque, dataHora.Date))
                 {
                     throw new Exception("Já existe lançamento de não coleta para esse dia");
                 }
