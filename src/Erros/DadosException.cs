@@ -13,10 +13,8 @@ namespace Braneza.RecepcaoLeite.Droid.Erros
 		{
 			Query = query;
 			Parametros = parametros;
-			ConnectionString = connection?.ConnectionString;
 		}
 
-		public string ConnectionString { get; }
 		public IDataParameter[] Parametros { get; }
 		public string Query { get; }
 	}

@@ -16,8 +16,11 @@ namespace Braneza.RecepcaoLeite.Droid.Printer
 		Small
 	}
 
+	/// <summary>
+	/// The value is the ESC/POS bar code system of GS k (function A).
+	/// </summary>
 	public enum CodeBarType
 	{
-		Code39
+		Code39 = 4
 	}
 }

@@ -32,8 +32,8 @@ namespace Braneza.RecepcaoLeite.Droid.Printer
 				bytes.AddRange(new byte[] { Esc, (byte)'!', (byte)(data.FontSize == FontSize.Small ? 1 : 0) });
 				if (data.CodeBar)
 				{
-					// Altura 80 pontos, largura 2, texto legível abaixo, GS k 4 = CODE39 terminado em NUL.
-					bytes.AddRange(new byte[] { Gs, (byte)'h', 80, Gs, (byte)'w', 2, Gs, (byte)'H', 2, Gs, (byte)'k', 4 });
+					// Altura 80 pontos, largura 2, texto legível abaixo, GS k m com o texto terminado em NUL.
+					bytes.AddRange(new byte[] { Gs, (byte)'h', 80, Gs, (byte)'w', 2, Gs, (byte)'H', 2, Gs, (byte)'k', (byte)data.CodeBarType });
 					bytes.AddRange(Codificacao.GetBytes(data.Text));
 					bytes.AddRange(new byte[] { 0, (byte)'\n' });
 				}
