@@ -12,11 +12,10 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
 	{
 		public bool ExisteTanqueAssociado(int idTanque)
 		{
-			var associados = CrudGeneric.Instance.ExecutarConsultaLinhaUnica(@"SELECT COUNT(*) FROM Tanque
+			return CrudGeneric.Instance.ExecutarConsulta(@"SELECT IdTanque FROM Tanque
 				WHERE IdAssociado IS NOT NULL AND IdRotaItens = (SELECT IdRotaItens FROM Tanque WHERE IdTanque = @IdTanque)",
-				r => (object)r.GetInt32(0),
-				new SqliteParameter("IdTanque", idTanque));
-			return (int)associados > 0;
+				r => r.GetInt32(0),
+				new SqliteParameter("IdTanque", idTanque)).Count > 0;
 		}
 
 		/// <summary>

@@ -35,17 +35,15 @@ namespace Android.App
         /// <summary>Where the Bluetooth printer files go.</summary>
         public static string PastaDispositivos { get; private set; }
         public static readonly List<string> Toasts = new List<string>();
-        public static readonly List<string> Logs = new List<string>();
         /// <summary>MACs of the paired Bluetooth printers (none by default).</summary>
         public static readonly HashSet<string> Impressoras = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         /// <summary>Result code and data of the last activity that finished.</summary>
         public static (Result Codigo, Intent Dados)? UltimoResultado { get; private set; }
         internal static LocationManager Localizacao { get; private set; }
         /// <summary>Processar returns once no UI work has come for this many ms and no progress dialog shows.</summary>
-        public static int Quieto { get; set; } = 200;
+        const int Quieto = 200;
 
         public static Activity AtividadeAtual => pilha.LastOrDefault(a => !a.IsFinishing);
-        public static IReadOnlyList<Activity> Atividades => pilha.ToList();
         /// <summary>Visible dialogs of the current screen, newest last.</summary>
         public static IReadOnlyList<Dialog> Dialogos => Abertos.Where(d => !d.Oculto && (d.Dono == null || d.Dono == AtividadeAtual)).ToList();
         public static Dialog DialogoAtual => Dialogos.LastOrDefault();
@@ -87,9 +85,7 @@ namespace Android.App
             Drenar();
         }
 
-        public static void Reiniciar() => Iniciar(App, PastaDispositivos);
-
-        /// <summary>Destroys every activity and service; forgets dialogs, toasts, logs, posted work, GPS and pairings.</summary>
+        /// <summary>Destroys every activity and service; forgets dialogs, toasts, posted work, GPS and pairings.</summary>
         public static void Parar()
         {
             ui = Thread.CurrentThread;
@@ -97,7 +93,6 @@ namespace Android.App
             foreach (var a in pilha.AsEnumerable().Reverse().ToList()) Seguro(a.OnDestroy);
             foreach (var s in servicos.Values.ToList()) Seguro(s.OnDestroy);
             pilha.Clear(); Abertos.Clear(); servicos.Clear(); xmls.Clear(); Toasts.Clear(); Impressoras.Clear();
-            lock (Logs) Logs.Clear();
             while (fila.TryDequeue(out _)) { }
             toastsVistos = 0; gps = true; Localizacao = null; UltimoResultado = null; Application.Context = null;
         }

@@ -21,13 +21,12 @@ namespace Android.Runtime
 
 namespace Android.Util
 {
-    /// <summary>Log lines go to Host.Logs and to standard error.</summary>
+    /// <summary>Log lines go to standard error.</summary>
     public static class Log
     {
         static int Escrever(string nivel, string tag, string msg)
         {
             var linha = nivel + "/" + tag + ": " + msg;
-            lock (Android.App.Host.Logs) Android.App.Host.Logs.Add(linha);
             System.Console.Error.WriteLine(linha);
             return 0;
         }

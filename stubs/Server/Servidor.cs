@@ -68,11 +68,6 @@ namespace Braneza.RecepcaoLeite.Server
             lock (travaGravados) return Recebidos.Ler(ArquivoGravados).Chamadas;
         }
 
-        public void LimparGravados()
-        {
-            lock (travaGravados) File.Delete(ArquivoGravados);
-        }
-
         void Escutar(HttpListener esse)
         {
             while (true)
