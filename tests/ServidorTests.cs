@@ -58,6 +58,10 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             crudColeta.SalvarColeta(covos, "001", DateTime.Now, false, 400m, 5m, null, null, "0020000000002", null, null, false, 0, 0, null, false, false, guid, 0);
             crudRecepcao.AtualizarVolumeRecepcao(crudRecepcao.Listar().Single(), 400m);
             new CrudRecepcaoNaoColetado().Inserir("0001", DateTime.Today, DateTime.Now, (int)ERota.Resfriado, "101", "34567890000112", "Agropecuária Três Irmãos Ltda", "1003", 1, "11122233344", 3, "ABC1D23", 2, itens.Single(t => t.Matricula == "1003").IdTanque);
+            // Started again with the freight on, the app opens its stops.
+            new CrudConfiguracoes().SituacaoFrete = ESituacaoFrete.FreteIniciado;
+            Host.Iniciar(App, Pasta);
+            Host.Processar();
             Host.Boot();
             Host.Gps(-21.5, -45.4);
             return new[] { comum, covos };
@@ -65,7 +69,7 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
 
         void Enviar()
         {
-            Host.AbrirAtividade(new Android.Content.Intent(null, typeof(ActivityEnviarColeta)));
+            Host.Menu("EnviarColeta");
             Assert.Equal("127.0.0.1", Host.Achar<Android.Widget.EditText>("txtEnderecoServidor").Text);
             Host.Clicar("butVerificarServidor");
             Host.Processar(30000);
@@ -101,13 +105,16 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             Host.BotaoDialogo("OK");
             Host.Processar();
             Assert.IsType<ActivitySelecaoFreteiro>(Host.AtividadeAtual);
+            // The sent freight's stops do not come back.
+            Host.Voltar();
+            Host.Processar();
+            Assert.Null(Host.AtividadeAtual);
         }
 
         [Fact]
         public void Enviar_ServidorForaDoAr_MantemTudoLocalEMostraOErro()
         {
             ColetasDoFrete();
-            new CrudConfiguracoes().SituacaoFrete = ESituacaoFrete.FreteIniciado;
             Servidor.Parar();
 
             Enviar();
@@ -118,6 +125,10 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             Assert.Single(new CrudLocalizacao().Listar());
             Assert.Single(new CrudRecepcaoNaoColetado().ListarParaEnvio());
             Assert.Equal(ESituacaoFrete.FreteIniciado, new CrudConfiguracoes().SituacaoFrete);
+            Host.BotaoDialogo("OK");
+            Host.Voltar();
+            Host.Processar();
+            Assert.IsType<ActivityRotaItens>(Host.AtividadeAtual);
         }
     }
 }

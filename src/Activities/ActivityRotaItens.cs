@@ -104,6 +104,14 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
             PreencherLista();
         }
 
+        protected override void OnResume()
+        {
+            base.OnResume();
+            // A send ends the freight and clears its stops, so this screen goes with it.
+            if (new CrudConfiguracoes().SituacaoFrete != ESituacaoFrete.FreteIniciado)
+                Finish();
+        }
+
         private void PreencherLista()
         {
             var crudRotaItens = new CrudRotaItens();

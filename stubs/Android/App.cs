@@ -28,6 +28,8 @@ namespace Android.App
         public MenuInflater MenuInflater => new MenuInflater();
 
         protected internal virtual void OnCreate(Bundle savedInstanceState) { }
+        /// <summary>Called after OnCreate and each time the screen comes back to the front.</summary>
+        protected internal virtual void OnResume() { }
         protected internal virtual void OnDestroy() { }
         protected internal virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }
 

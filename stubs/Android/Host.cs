@@ -176,6 +176,7 @@ namespace Android.App
             nova.Intent = intent; nova.CodigoPedido = pedido; nova.Chamador = chamador;
             pilha.Add(nova);
             nova.OnCreate(null);
+            if (!nova.IsFinishing) nova.OnResume();
         }
 
         internal static void Encerrar(Activity a)
@@ -185,6 +186,7 @@ namespace Android.App
             UltimoResultado = (a.CodigoResultado, a.DadosResultado);
             if (a.CodigoPedido >= 0 && a.Chamador != null && pilha.Contains(a.Chamador))
                 a.Chamador.OnActivityResult(a.CodigoPedido, a.CodigoResultado, a.DadosResultado);
+            if (pilha.LastOrDefault() is Activity frente && !frente.IsFinishing) frente.OnResume();
             a.OnDestroy();
             a.Destruida = true;
         }
