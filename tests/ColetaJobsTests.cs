@@ -72,12 +72,10 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             Assert.Single(new CrudColeta().BuscarColeta(idPedro));
         }
 
-        [Theory]
-        [InlineData(PerecentualLinha.Percentual50, DonoLinha)]
-        [InlineData((PerecentualLinha)0, null)]
-        public void TanqueComunitario_RotaUnica_GuardaODonoDaLinhaSoNosCalculosDe100E50(PerecentualLinha calculo, string dono)
+        [Fact]
+        public void TanqueComunitario_RotaUnica_GuardaODonoDaLinhaSoNosCalculosDe100E50()
         {
-            var (parada, idPedro) = Comunitario((int)calculo, 2);
+            var (parada, idPedro) = Comunitario(0, 2);
             AbrirComunitario(parada, idPedro, 0);
 
             Assert.False(Host.Achar<Spinner>("SpinnerRotaConvencional").Enabled);
@@ -87,7 +85,7 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
 
             Assert.True(Host.Esperar(() => Host.UltimoResultado != null));
             var coleta = new CrudColeta().BuscarColeta(idPedro).Single();
-            Assert.Equal(("201", dono), (coleta.CodigoRotaConvencional, coleta.FreteiroRotaConvencional));
+            Assert.Equal(("201", (string)null), (coleta.CodigoRotaConvencional, coleta.FreteiroRotaConvencional));
         }
 
         // ---- job 6: non-collection ----

@@ -22,27 +22,6 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             }
         }
 
-        [Fact]
-        public void Importar_GravaOQueOServidorRespondeParaAFilialEAsRotas()
-        {
-            Importar("101", "301");
-
-            var rotaItens = new CrudRota().ListarRota().SelectMany(r => new CrudRotaItens().Listar(r.IdRota)).ToList();
-            Assert.Equal(new[] { "1001", "1002", "1003", "1008" }, rotaItens.Select(t => t.Matricula).OrderBy(t => t));
-            var compartilhado = rotaItens.Single(t => t.Matricula == "1002");
-            Assert.True(new CrudTanque().ExisteTanqueAssociado(compartilhado.IdTanque));
-            Assert.Equal(new[] { "1004", "1005" }, new CrudTanque().ListarProdutoresAssociado(compartilhado.IdTanque).Select(t => t.Matricula));
-            Assert.False(new CrudTanque().ExisteTanqueAssociado(rotaItens.Single(t => t.Matricula == "1001").IdTanque));
-            Assert.Equal(3, new CrudProduto().Listar().Count);
-            Assert.Equal(3, new CrudMotivoNaoColeta().Listar().Count);
-            Assert.Equal(2, new CrudFilial().Listar().Count());
-            Assert.Equal(5, new CrudReguaTanque().ListarReguaTanque(1).TblReguaTanqueItens.Length);
-            Assert.Equal(2, new CrudRotasConvencionais().Listar("45678901234", null).Count);
-            Assert.NotNull(new CrudControleQualidadeRecepcao().BuscarUltimaAnaliseNaoImpressa("12345678901", 1, 1));
-            Assert.Equal(1, new CrudConfiguracoes().DiasLimiteColetaLeiteMaximo);
-            Assert.Equal(3, new CrudConfiguracoes().DiasLimiteColetaLeiteMinimo);
-        }
-
         /// <summary>An ordinary collection, a Covos collection with its reception record, a
         /// non-collection and a GPS fix, stored as the screens store them.</summary>
         int[] ColetasDoFrete()

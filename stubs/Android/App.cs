@@ -8,9 +8,9 @@ using Android.Views;
 
 namespace Android.App
 {
-    public enum Result { Canceled = 0, Ok = -1 }
-    public enum StartCommandResult { Sticky = 1, NotSticky = 2 }
-    [Flags] public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
+    public enum Result { Canceled, Ok }
+    public enum StartCommandResult { Sticky }
+    public enum StartCommandFlags { }
 
     public class Activity : ContextWrapper
     {
@@ -42,7 +42,7 @@ namespace Android.App
         public void ShowDialog(int id)
         {
             if (!dialogos.TryGetValue(id, out var d))
-                dialogos[id] = d = OnCreateDialog(id) ?? throw new ArgumentException("Activity#onCreateDialog did not create a dialog for id " + id);
+                dialogos[id] = d = OnCreateDialog(id) ?? throw new ArgumentException("no dialog for id " + id);
             d.Show();
         }
 
@@ -50,7 +50,6 @@ namespace Android.App
         public T FindViewById<T>(int id) where T : View => (T)Raiz?.Procurar(id);
 
         public void StartActivityForResult(Intent intent, int requestCode) => Host.IniciarAtividade(this, intent, requestCode);
-        public void SetResult(Result resultCode) => SetResult(resultCode, null);
         public void SetResult(Result resultCode, Intent data) { CodigoResultado = resultCode; DadosResultado = data; }
         /// <summary>Marks the activity finishing; the host pops it after the current UI work, as Android does.</summary>
         public void Finish()

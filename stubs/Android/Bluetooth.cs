@@ -14,7 +14,7 @@ namespace Android.Bluetooth
         public BluetoothDevice GetRemoteDevice(string address)
         {
             if (address == null || !Regex.IsMatch(address, "^([0-9A-F]{2}:){5}[0-9A-F]{2}$"))
-                throw new ArgumentException(address + " is not a valid Bluetooth address");
+                throw new ArgumentException("not a Bluetooth address: " + address);
             return new BluetoothDevice(address);
         }
     }
@@ -36,7 +36,7 @@ namespace Android.Bluetooth
         public void Connect()
         {
             if (fechado) throw new IOException("socket closed");
-            if (!Host.Impressoras.Contains(mac)) throw new IOException("read failed, socket might closed or timeout, read ret: -1");
+            if (!Host.Impressoras.Contains(mac)) throw new IOException("no paired printer at " + mac);
             conectado = true;
         }
         public void Close() { fechado = true; conectado = false; }

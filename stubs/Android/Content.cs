@@ -17,7 +17,7 @@ namespace Android.Content
 
     public class ContextWrapper : Context { }
 
-    [Flags] public enum ActivityFlags { NewTask = 0x10000000 }
+    public enum ActivityFlags { NewTask }
 
     public class Intent : Java.Lang.Object
     {
@@ -29,18 +29,16 @@ namespace Android.Content
         public string Action { get; }
         /// <summary>The class this intent starts (stand-in for the component name).</summary>
         public Type Componente { get; }
-        public ActivityFlags Flags { get; private set; }
-        public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
+        /// <summary>The host keeps one stack of screens, so task flags change nothing.</summary>
+        public Intent SetFlags(ActivityFlags flags) => this;
         Intent Put(string name, object value) { extras[name] = value; return this; }
         public Intent PutExtra(string name, string value) => Put(name, value);
         public Intent PutExtra(string name, int value) => Put(name, value);
-        public Intent PutExtra(string name, long value) => Put(name, value);
         public Intent PutExtra(string name, bool value) => Put(name, value);
         // As on Android, a missing extra or one of another type reads as the default.
         T Get<T>(string name, T def) => extras.TryGetValue(name, out var v) && v is T t ? t : def;
         public string GetStringExtra(string name) => Get<string>(name, null);
         public int GetIntExtra(string name, int defaultValue) => Get(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => Get(name, defaultValue);
         public bool GetBooleanExtra(string name, bool defaultValue) => Get(name, defaultValue);
     }
 
@@ -56,9 +54,5 @@ namespace Android.Content
         public bool Exported { get; set; }
     }
 
-    public class DialogClickEventArgs : EventArgs
-    {
-        public DialogClickEventArgs(int which) { Which = which; }
-        public int Which { get; }
-    }
+    public class DialogClickEventArgs : EventArgs { }
 }

@@ -8,7 +8,7 @@ using Android.Widget;
 
 namespace Android.App
 {
-    public enum ProgressDialogStyle { Spinner = 0, Horizontal = 1 }
+    public enum ProgressDialogStyle { Spinner, Horizontal }
 
     public class Dialog : Java.Lang.Object
     {
@@ -20,7 +20,7 @@ namespace Android.App
         public void Show()
         {
             Host.ChecarUi();
-            if (Dono != null && Dono.Destruida) throw new InvalidOperationException("BadTokenException: Unable to add window -- is your activity running?");
+            if (Dono != null && Dono.Destruida) throw new InvalidOperationException("the screen of this dialog is closed");
             Oculto = false;
             if (!Aberto) { Aberto = true; Host.Abertos.Add(this); }
         }
@@ -40,17 +40,17 @@ namespace Android.App
 
     public class AlertDialog : Dialog
     {
-        readonly List<(int qual, string texto, EventHandler<DialogClickEventArgs> acao)> botoes = new List<(int, string, EventHandler<DialogClickEventArgs>)>();
+        readonly List<(string texto, EventHandler<DialogClickEventArgs> acao)> botoes = new List<(string, EventHandler<DialogClickEventArgs>)>();
         protected AlertDialog(Context context) : base(context) { }
         public void SetMessage(string message) => Mensagem = message;
-        protected void Botao(int qual, string texto, EventHandler<DialogClickEventArgs> acao) => botoes.Add((qual, texto, acao));
+        protected void Botao(string texto, EventHandler<DialogClickEventArgs> acao) => botoes.Add((texto, acao));
 
         public override IReadOnlyList<string> Botoes => botoes.Select(b => b.texto).ToList();
         public override void Clicar(string texto)
         {
             var b = botoes.FirstOrDefault(x => string.Equals(x.texto?.Trim(), texto?.Trim(), StringComparison.OrdinalIgnoreCase));
             if (b.texto == null) throw new InvalidOperationException($"no button \"{texto}\" (buttons: {string.Join(", ", Botoes)})");
-            b.acao?.Invoke(this, new DialogClickEventArgs(b.qual));
+            b.acao?.Invoke(this, new DialogClickEventArgs());
             Dismiss();
         }
         /// <summary>Taps row <paramref name="posicao"/> of the ListView in the content view.</summary>
@@ -69,8 +69,8 @@ namespace Android.App
             public Builder SetMessage(string message) { d.SetMessage(message); return this; }
             public Builder SetView(View view) { d.Conteudo = view; return this; }
             public Builder SetCancelable(bool cancelable) { d.SetCancelable(cancelable); return this; }
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { d.Botao(-1, text, handler); return this; }
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { d.Botao(-2, text, handler); return this; }
+            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { d.Botao(text, handler); return this; }
+            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { d.Botao(text, handler); return this; }
             public AlertDialog Create() => d;
             public AlertDialog Show() { d.Show(); return d; }
         }
@@ -101,17 +101,13 @@ namespace Android.App
         {
             DatePicker = new DatePicker(context);
             UpdateDate(year, monthOfYear, dayOfMonth);
-            Botao(-1, "OK", (s, e) => callBack?.Invoke(DatePicker, new DateSetEventArgs(new DateTime(DatePicker.Year, DatePicker.Month + 1, DatePicker.DayOfMonth))));
-            Botao(-2, "Cancelar", null);
+            Botao("OK", (s, e) => callBack?.Invoke(DatePicker, new DateSetEventArgs()));
+            Botao("Cancelar", null);
         }
         public DatePicker DatePicker { get; }
         public void UpdateDate(int year, int month, int dayOfMonth) { DatePicker.Year = year; DatePicker.Month = month; DatePicker.DayOfMonth = dayOfMonth; }
 
-        public class DateSetEventArgs : EventArgs
-        {
-            public DateSetEventArgs(DateTime date) { Date = date; }
-            public DateTime Date { get; }
-        }
+        public class DateSetEventArgs : EventArgs { }
     }
 
     /// <summary>"OK" calls TimeSet with the TimePicker as sender; "Cancelar" just closes.</summary>
@@ -121,17 +117,12 @@ namespace Android.App
         {
             TimePicker = new TimePicker(context);
             UpdateTime(hourOfDay, minute);
-            Botao(-1, "OK", (s, e) => callBack?.Invoke(TimePicker, new TimeSetEventArgs(TimePicker.CurrentHour, TimePicker.CurrentMinute)));
-            Botao(-2, "Cancelar", null);
+            Botao("OK", (s, e) => callBack?.Invoke(TimePicker, new TimeSetEventArgs()));
+            Botao("Cancelar", null);
         }
         public TimePicker TimePicker { get; }
         public void UpdateTime(int hourOfDay, int minuteOfHour) { TimePicker.CurrentHour = hourOfDay; TimePicker.CurrentMinute = minuteOfHour; }
 
-        public class TimeSetEventArgs : EventArgs
-        {
-            public TimeSetEventArgs(int hourOfDay, int minute) { HourOfDay = hourOfDay; Minute = minute; }
-            public int HourOfDay { get; }
-            public int Minute { get; }
-        }
+        public class TimeSetEventArgs : EventArgs { }
     }
 }

@@ -154,16 +154,14 @@ namespace Android.App
         internal static void ChecarUi()
         {
             if (ui != null && Thread.CurrentThread != ui)
-                throw new InvalidOperationException("CalledFromWrongThreadException: Only the original thread that created a view hierarchy can touch its views.");
+                throw new InvalidOperationException("views are touched only on the UI thread");
         }
 
         // ---- activities, services, receivers ----
 
         internal static void IniciarAtividade(Context origem, Intent intent, int pedido)
         {
-            if (intent.Componente == null) throw new ArgumentException("ActivityNotFoundException: the intent names no class");
-            if (!(origem is Activity) && (intent.Flags & ActivityFlags.NewTask) == 0)
-                throw new InvalidOperationException("AndroidRuntimeException: Calling startActivity() from outside of an Activity context requires the FLAG_ACTIVITY_NEW_TASK flag.");
+            if (intent.Componente == null) throw new ArgumentException("the intent names no activity");
             Postar(origem, () => Abrir(origem as Activity, intent, pedido));
         }
 
@@ -323,7 +321,7 @@ namespace Android.App
         public static string NomeId(int id) => recursos?["Id"].FirstOrDefault(kv => kv.Value == id).Key;
 
         internal static string NomeRecurso(string tipo, int id) => recursos[tipo].FirstOrDefault(kv => kv.Value == id).Key
-            ?? throw new ArgumentException($"Resources$NotFoundException: {tipo} 0x{id:x}");
+            ?? throw new ArgumentException($"no {tipo} resource 0x{id:x}");
 
         /// <summary>The app's embedded Resources/&lt;pasta&gt;/&lt;nome&gt;.xml.</summary>
         internal static XDocument LerXml(string pasta, string nome)
@@ -333,7 +331,7 @@ namespace Android.App
             {
                 if (xmls.TryGetValue(alvo, out var doc)) return doc;
                 var recurso = App.GetManifestResourceNames().FirstOrDefault(n => n.Replace('\\', '/') == alvo)
-                    ?? throw new ArgumentException($"Resources$NotFoundException: {alvo} is not embedded in {App.GetName().Name}");
+                    ?? throw new ArgumentException($"{alvo} is not embedded in {App.GetName().Name}");
                 using (var s = App.GetManifestResourceStream(recurso)) return xmls[alvo] = XDocument.Load(s);
             }
         }

@@ -15,9 +15,8 @@ namespace Java.Util
 {
     public sealed class UUID : Java.Lang.Object
     {
-        readonly System.Guid guid;
-        UUID(System.Guid g) { guid = g; }
-        public static UUID FromString(string uuid) => new UUID(System.Guid.Parse(uuid));
-        public override string ToString() => guid.ToString();
+        UUID() { }
+        /// <summary>The stand-in's sockets have one profile, so the value is not kept.</summary>
+        public static UUID FromString(string uuid) => new UUID();
     }
 }

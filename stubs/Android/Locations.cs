@@ -5,9 +5,9 @@ using Android.OS;
 
 namespace Android.Locations
 {
-    public enum Availability { OutOfService = 0, TemporarilyUnavailable = 1, Available = 2 }
-    public enum Accuracy { NoRequirement = 0, Fine = 1, Coarse = 2 }
-    public enum Power { NoRequirement = 0, Low = 1, Medium = 2, High = 3 }
+    public enum Availability { }
+    public enum Accuracy { NoRequirement }
+    public enum Power { NoRequirement }
 
     public class Criteria : Java.Lang.Object
     {
@@ -41,7 +41,7 @@ namespace Android.Locations
         public Location GetLastKnownLocation(string provider) => provider == GpsProvider ? Ultima : null;
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener)
         {
-            if (provider != GpsProvider) throw new System.ArgumentException("provider doesn't exist: " + provider);
+            if (provider != GpsProvider) throw new System.ArgumentException("no provider " + provider);
             lock (Ouvintes) if (!Ouvintes.Contains(listener)) Ouvintes.Add(listener);
         }
         public void RemoveUpdates(ILocationListener listener) { lock (Ouvintes) Ouvintes.Remove(listener); }

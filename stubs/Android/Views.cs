@@ -9,9 +9,9 @@ using Android.Widget;
 
 namespace Android.Views
 {
-    public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
-    public enum KeyEventActions { Down = 0, Up = 1 }
-    public enum Keycode { Unknown = 0, Enter = 66 }
+    public enum ViewStates { Visible, Gone }
+    public enum KeyEventActions { Down, Up }
+    public enum Keycode { Enter }
 
     public class KeyEvent : Java.Lang.Object
     {
@@ -89,15 +89,14 @@ namespace Android.Views
 
     public class MenuInflater : Java.Lang.Object
     {
-        /// <summary>Reads the app's menu/&lt;Name&gt;.xml: each &lt;item&gt; with android:id, title and visible.</summary>
+        /// <summary>Reads the app's menu/&lt;Name&gt;.xml: each &lt;item&gt; with android:id and title.</summary>
         public void Inflate(int menuRes, IMenu menu)
         {
             foreach (var e in Host.LerXml("menu", Host.NomeRecurso("Menu", menuRes)).Descendants().Where(x => x.Name.LocalName == "item"))
                 ((Menu)menu).Itens.Add(new MenuItem
                 {
                     ItemId = Host.IdDe((string)e.Attribute(Inflador.A + "id")),
-                    Title = (string)e.Attribute(Inflador.A + "title"),
-                    Visivel = (string)e.Attribute(Inflador.A + "visible") != "false"
+                    Title = (string)e.Attribute(Inflador.A + "title")
                 });
         }
     }
@@ -111,7 +110,7 @@ namespace Android.Views
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
             // android.R.layout.* rows are a single TextView.
-            var v = (resource & 0x7FFF0000) == 0x01090000 ? new TextView(contexto)
+            var v = resource <= Resource.Layout.SimpleListItemMultipleChoice ? new TextView(contexto)
                 : Inflador.Construir(contexto, Host.LerXml("layout", Host.NomeRecurso("Layout", resource)).Root);
             if (root == null || !attachToRoot) return v;
             root.AddView(v);
@@ -127,7 +126,7 @@ namespace Android.Views
         internal static View Construir(Context ctx, XElement e)
         {
             View v;
-            switch (e.Name.LocalName.Substring(e.Name.LocalName.LastIndexOf('.') + 1))
+            switch (e.Name.LocalName)
             {
                 case "TextView": v = new TextView(ctx); break;
                 case "EditText": v = new EditText(ctx); break;
@@ -136,17 +135,12 @@ namespace Android.Views
                 case "Spinner": v = new Spinner(ctx); break;
                 case "ListView": v = new ListView(ctx); break;
                 case "LinearLayout": v = new LinearLayout(ctx); break;
-                default: v = e.HasElements || e.Name.LocalName.EndsWith("Layout") || e.Name.LocalName.EndsWith("ScrollView") ? new ViewGroup(ctx) : new View(ctx); break;
+                default: v = new View(ctx); break;
             }
             string At(string n) => (string)e.Attribute(A + n);
             if (At("id") != null) v.Id = Host.IdDe(At("id"));
             if (v is TextView tv) { tv.Text = At("text"); tv.Hint = At("hint"); }
-            if (At("visibility") == "gone") v.Visibility = ViewStates.Gone;
-            if (At("visibility") == "invisible") v.Visibility = ViewStates.Invisible;
-            if (At("enabled") == "false") v.Enabled = false;
-            if (v is CompoundButton cb && At("checked") == "true") cb.Checked = true;
-            if (v is ListView lv && At("choiceMode") != null)
-                lv.ChoiceMode = At("choiceMode") == "multipleChoice" ? ChoiceMode.Multiple : At("choiceMode") == "singleChoice" ? ChoiceMode.Single : ChoiceMode.None;
+            if (v is ListView lv && At("choiceMode") == "multipleChoice") lv.ChoiceMode = ChoiceMode.Multiple;
             if (v is ViewGroup g) foreach (var filho in e.Elements()) g.AddView(Construir(ctx, filho));
             return v;
         }

@@ -14,17 +14,17 @@ namespace Android
     {
         public static class Layout
         {
-            public const int SimpleListItem1 = 0x01090003;
-            public const int SimpleSpinnerItem = 0x01090008;
-            public const int SimpleListItemMultipleChoice = 0x01090010;
+            public const int SimpleListItem1 = 1;
+            public const int SimpleSpinnerItem = 2;
+            public const int SimpleListItemMultipleChoice = 3;
         }
     }
 }
 
 namespace Android.Widget
 {
-    public enum ChoiceMode { None = 0, Single = 1, Multiple = 2 }
-    public enum ToastLength { Short = 0, Long = 1 }
+    public enum ChoiceMode { None, Single, Multiple }
+    public enum ToastLength { Long }
 
     /// <summary>Shown toasts go to Host.Toasts.</summary>
     public class Toast : Java.Lang.Object
@@ -61,18 +61,14 @@ namespace Android.Widget
                 Host.ChecarUi();
                 if (marcado == value) return;
                 marcado = value;
-                CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+                CheckedChange?.Invoke(this, new CheckedChangeEventArgs());
             }
         }
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
         /// <summary>A tap toggles, then runs the Click handlers.</summary>
         public override bool PerformClick() { Checked = !Checked; return base.PerformClick(); }
 
-        public class CheckedChangeEventArgs : EventArgs
-        {
-            public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
-            public bool IsChecked { get; }
-        }
+        public class CheckedChangeEventArgs : EventArgs { }
     }
 
     public class CheckBox : CompoundButton { public CheckBox(Context context) : base(context) { } }
@@ -126,7 +122,7 @@ namespace Android.Widget
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             var v = convertView ?? LayoutInflater.From(contexto).Inflate(recurso, parent, false);
-            var tv = v as TextView ?? throw new InvalidOperationException("ArrayAdapter requires the resource ID to be a TextView");
+            var tv = v as TextView ?? throw new InvalidOperationException("the row is not a TextView");
             tv.Text = lista[position]?.ToString();
             return v;
         }
@@ -159,7 +155,6 @@ namespace Android.Widget
         public class ItemLongClickEventArgs : ItemClickEventArgs
         {
             public ItemLongClickEventArgs(int position) : base(position) { }
-            public bool Handled { get; set; } = true;
         }
     }
 

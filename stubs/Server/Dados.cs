@@ -22,12 +22,8 @@ namespace Braneza.RecepcaoLeite.Server
 
         public static DadosServidor Ler(string arquivo)
         {
-            var serializador = new XmlSerializer(typeof(DadosServidor));
-            // A misspelt element would otherwise be skipped without a word.
-            serializador.UnknownNode += (o, e) => throw new InvalidDataException(
-                $"{arquivo}, linha {e.LineNumber}: {e.Name} não esperado aqui");
             using (var leitor = File.OpenRead(arquivo))
-                return (DadosServidor)serializador.Deserialize(leitor);
+                return (DadosServidor)new XmlSerializer(typeof(DadosServidor)).Deserialize(leitor);
         }
     }
 

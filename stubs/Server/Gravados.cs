@@ -24,14 +24,10 @@ namespace Braneza.RecepcaoLeite.Server
                 return (Recebidos)serializador.Deserialize(leitor);
         }
 
-        /// <summary>Writes to a temporary file first, so a failed write leaves the old file whole.</summary>
         public void Gravar(string arquivo)
         {
-            var temporario = arquivo + ".tmp";
-            using (var escritor = XmlWriter.Create(temporario, new XmlWriterSettings { Indent = true }))
+            using (var escritor = XmlWriter.Create(arquivo, new XmlWriterSettings { Indent = true }))
                 serializador.Serialize(escritor, this);
-            if (File.Exists(arquivo)) File.Delete(arquivo);
-            File.Move(temporario, arquivo);
         }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the real SOAP server of the app: the console program.
-// Usage: Server.exe [--dados dados.xml] [--gravados recebidos.xml] [--porta 9000]
+// Usage: Server.exe [--dados dados.xml] [--gravados recebidos.xml]
 // Runs until stdin closes or a line "quit" is typed.
 using System;
 using System.IO;
@@ -12,7 +12,6 @@ namespace Braneza.RecepcaoLeite.Server
         {
             var dados = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dados.xml");
             string gravados = null;
-            var porta = 9000;
             for (var i = 0; i < args.Length; i++)
             {
                 var valor = i + 1 < args.Length ? args[i + 1] : null;
@@ -20,9 +19,8 @@ namespace Braneza.RecepcaoLeite.Server
                 {
                     case "--dados" when valor != null: dados = valor; i++; break;
                     case "--gravados" when valor != null: gravados = valor; i++; break;
-                    case "--porta" when int.TryParse(valor, out porta): i++; break;
                     default:
-                        Console.Error.WriteLine("Uso: Server.exe [--dados dados.xml] [--gravados recebidos.xml] [--porta 9000]");
+                        Console.Error.WriteLine("Uso: Server.exe [--dados dados.xml] [--gravados recebidos.xml]");
                         return 2;
                 }
             }
@@ -36,7 +34,7 @@ namespace Braneza.RecepcaoLeite.Server
             }
             using (servidor)
             {
-                servidor.Iniciar($"http://127.0.0.1:{porta}/Braneza/RecepcaoLeiteService/");
+                servidor.Iniciar();
                 Console.WriteLine($"Dados: {Path.GetFullPath(dados)}");
                 Console.WriteLine($"Gravados: {servidor.ArquivoGravados}");
                 Console.WriteLine("Digite quit (ou feche a entrada) para parar.");

@@ -17,14 +17,13 @@ namespace Braneza.RecepcaoLeite.Server
 {
     public class Servidor : IDisposable
     {
-        public const string PrefixoPadrao = "http://127.0.0.1:9000/Braneza/RecepcaoLeiteService/";
+        const string Prefixo = "http://127.0.0.1:9000/Braneza/RecepcaoLeiteService/";
 
         readonly object travaGravados = new object();
         HttpListener ouvinte;
         Thread linha;
-        string caminho;
 
-        /// <summary>The data the list operations answer from, read from the data file (tests may change it).</summary>
+        /// <summary>The data the list operations answer from, read from the data file.</summary>
         public DadosServidor Dados { get; }
         public string ArquivoGravados { get; }
         /// <summary>Where each call is logged; the console unless changed.</summary>
@@ -38,17 +37,15 @@ namespace Braneza.RecepcaoLeite.Server
                 ?? Path.Combine(Path.GetDirectoryName(Path.GetFullPath(arquivoDados)), "recebidos.xml"));
         }
 
-        public void Iniciar(string prefixo = PrefixoPadrao)
+        public void Iniciar()
         {
-            if (!prefixo.EndsWith("/")) prefixo += "/";
-            caminho = new Uri(prefixo).AbsolutePath.TrimEnd('/');
             ouvinte = new HttpListener();
-            ouvinte.Prefixes.Add(prefixo);
+            ouvinte.Prefixes.Add(Prefixo);
             ouvinte.Start();
             var esse = ouvinte;
             linha = new Thread(() => Escutar(esse)) { IsBackground = true, Name = "Servidor SOAP" };
             linha.Start();
-            Log.WriteLine("Servidor SOAP (substituto) ouvindo em " + prefixo.TrimEnd('/'));
+            Log.WriteLine("Servidor SOAP (substituto) ouvindo em " + Prefixo);
         }
 
         public void Parar()
@@ -84,21 +81,10 @@ namespace Braneza.RecepcaoLeite.Server
             string resposta;
             try
             {
-                var pedido = contexto.Request;
-                if (pedido.Url.AbsolutePath.TrimEnd('/') != caminho)
-                    throw new PedidoInvalido("Caminho desconhecido: " + pedido.Url.AbsolutePath);
-                if (pedido.HttpMethod != "POST")
-                    throw new PedidoInvalido("Só atende POST com SOAP 1.1");
                 var documento = new XmlDocument();
-                documento.Load(pedido.InputStream);
-                var envelope = documento.DocumentElement;
-                if (envelope.LocalName != "Envelope" || envelope.NamespaceURI != Ns.Soap)
-                    throw new PedidoInvalido("O pedido não é um envelope SOAP 1.1");
-                var corpo = Filhos(envelope).FirstOrDefault(e => e.LocalName == "Body" && e.NamespaceURI == Ns.Soap);
-                var operacao = corpo == null ? null : Filhos(corpo).FirstOrDefault();
-                if (operacao == null || operacao.NamespaceURI != Ns.Tempuri)
-                    throw new PedidoInvalido("O corpo SOAP não traz uma operação de " + Ns.Tempuri);
-                resposta = Responder(operacao);
+                documento.Load(contexto.Request.InputStream);
+                var corpo = Filhos(documento.DocumentElement).First(e => e.LocalName == "Body");
+                resposta = Responder(Filhos(corpo).First());
                 contexto.Response.StatusCode = 200;
             }
             catch (Exception ex)
@@ -108,7 +94,7 @@ namespace Braneza.RecepcaoLeite.Server
                 resposta = Envelope(w =>
                 {
                     w.WriteStartElement("s", "Fault", Ns.Soap);
-                    w.WriteElementString("faultcode", ex is FalhaGravacao ? "s:Server" : "s:Client");
+                    w.WriteElementString("faultcode", "s:Server");
                     w.WriteElementString("faultstring", mensagem);
                     w.WriteElementString("detail", ""); // without it the client takes it for a header fault
                     w.WriteEndElement();
@@ -164,8 +150,6 @@ namespace Braneza.RecepcaoLeite.Server
                 case "ListarRotaLeiteItens":
                 {
                     var tipo = Texto(op, "tipoRota");
-                    if (tipo != null && !Enum.IsDefined(typeof(ERota), tipo))
-                        throw new PedidoInvalido("tipoRota desconhecido: " + tipo);
                     var tipoRota = tipo == null ? (ERota?)null : (ERota)Enum.Parse(typeof(ERota), tipo);
                     var codigoRota = Texto(op, "codigoRota");
                     var produtor = Texto(op, "produtor");
@@ -201,7 +185,7 @@ namespace Braneza.RecepcaoLeite.Server
                 case "SalvarRecepcaoNaoColeta2":
                     return Gravar(op, new Chamada { RecepcoesNaoColetado = Itens<RecepcaoNaoColetado>(op, "recepcoesNaoColetado") });
                 default:
-                    throw new PedidoInvalido("Operação desconhecida: " + op.LocalName);
+                    throw new NotSupportedException("Operação desconhecida: " + op.LocalName);
             }
         }
 
@@ -228,18 +212,11 @@ namespace Braneza.RecepcaoLeite.Server
         {
             chamada.Operacao = op.LocalName;
             chamada.DataHora = DateTime.Now;
-            try
+            lock (travaGravados)
             {
-                lock (travaGravados)
-                {
-                    var recebidos = Recebidos.Ler(ArquivoGravados);
-                    recebidos.Chamadas.Add(chamada);
-                    recebidos.Gravar(ArquivoGravados);
-                }
-            }
-            catch (Exception ex)
-            {
-                throw new FalhaGravacao($"Não foi possível gravar em {ArquivoGravados}: {Mensagem(ex)}");
+                var recebidos = Recebidos.Ler(ArquivoGravados);
+                recebidos.Chamadas.Add(chamada);
+                recebidos.Gravar(ArquivoGravados);
             }
             var total = Todos(chamada.Coletas).Count() + Todos(chamada.DadosRecepcaoColeta).Count()
                       + Todos(chamada.Localizacoes).Count() + Todos(chamada.RecepcoesNaoColetado).Count();
@@ -336,8 +313,5 @@ namespace Braneza.RecepcaoLeite.Server
             for (; ex != null; ex = ex.InnerException) partes.Add(ex.Message);
             return string.Join(" ", partes);
         }
-
-        class PedidoInvalido : Exception { public PedidoInvalido(string m) : base(m) { } }
-        class FalhaGravacao : Exception { public FalhaGravacao(string m) : base(m) { } }
     }
 }
