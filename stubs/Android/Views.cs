@@ -140,7 +140,6 @@ namespace Android.Views
             string At(string n) => (string)e.Attribute(A + n);
             if (At("id") != null) v.Id = Host.IdDe(At("id"));
             if (v is TextView tv) { tv.Text = At("text"); tv.Hint = At("hint"); }
-            if (v is ListView lv && At("choiceMode") == "multipleChoice") lv.ChoiceMode = ChoiceMode.Multiple;
             if (v is ViewGroup g) foreach (var filho in e.Elements()) g.AddView(Construir(ctx, filho));
             return v;
         }
