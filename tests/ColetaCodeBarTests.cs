@@ -28,6 +28,16 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             Host.Tecla("TxtInputString", Keycode.Enter);
             Assert.Equal("Bruno Lima", Host.Achar<TextView>("TxtProdutorNome").Text);
             Assert.Equal(ViewStates.Gone, Host.Achar<LinearLayout>("LinearLayoutDataHora").Visibility);
+            // A comma or text is refused, not read as a thousands separator or thrown.
+            foreach (var quantidade in new[] { "82,0", "oitenta" })
+            {
+                Host.Digitar("TxtQuantidade", quantidade);
+                Host.Digitar("TxtTemperatura", "3.9");
+                Host.Clicar("ButSalvar");
+                Assert.Equal("Informe a quantidade", Host.DialogoAtual.Mensagem);
+                Host.BotaoDialogo("OK");
+            }
+            Assert.Empty(new CrudColeta().BuscarColeta(parada.IdTanque));
             Host.Digitar("TxtQuantidade", "820");
             Host.Digitar("TxtTemperatura", "3.9");
             Host.Clicar("ButSalvar");
@@ -44,6 +54,7 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
         [Fact]
         public void Leitura_TanqueComAssociados_SalvaTotalEDadosDaRecepcaoJuntos()
         {
+            EmPortugues();
             DadosTeste.Base();
             var parada = DadosTeste.Parada("33333333333", "Carla Dias", "1003", 3);
             DadosTeste.Associado(parada, "44444444444", "Davi Reis", "2001");
@@ -53,7 +64,7 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             Host.Clicar("ButtonBuscarCodeBar");
             Assert.Equal(ViewStates.Visible, Host.Achar<LinearLayout>("LinearLayoutDataHora").Visibility);
             Host.Digitar("TxtQuantidade", "2500");
-            Host.Digitar("TxtTemperatura", "4");
+            Host.Digitar("TxtTemperatura", "4.5");
             Host.Clicar("ButSalvar");
 
             var total = new CrudColeta().BuscarColeta(parada.IdTanque).Single();
@@ -65,13 +76,16 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             Assert.Equal(recepcao.Guid, total.DadosRecepcaoColetaGuid);
             Assert.Equal(Result.Ok, Host.UltimoResultado.Value.Codigo);
 
-            // A second reading of the tank adds its volume to the reception once.
+            // A second reading of the tank adds its volume to the reception once and keeps the
+            // locked temperature.
             Abrir(typeof(ActivityColetaCodeBar), i => { });
             Host.Digitar("TxtInputString", "1003");
             Host.Clicar("ButtonBuscarCodeBar");
+            Assert.False(Host.Achar<EditText>("TxtTemperatura").Enabled);
             Host.Digitar("TxtQuantidade", "300");
             Host.Clicar("ButSalvar");
             Assert.Equal(2800m, new CrudDadosRecepcaoColeta().Listar().Single().VolumeColeta);
+            Assert.Equal(4.5m, new CrudColeta().BuscarColeta(parada.IdTanque).Single().Temperatura);
         }
 
         [Fact]

@@ -24,7 +24,10 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
         [Fact]
         public void TanqueComunitario_DataHoraERotaEscolhidas_GravaColetaComDonoDaLinhaEMantemOTotal()
         {
+            EmPortugues();
             var (parada, idPedro) = Comunitario((int)PerecentualLinha.Percentual100, 1, 2);
+            // The shared tank's own collection fixes the temperature of its producers.
+            new CrudColeta().SalvarColeta(parada.IdTanque, "LEI01", DateTime.Now, false, 180m, 4.5m, null, null, null, null, null, false, 0, 0, null, false, false, null, 0m);
             AbrirComunitario(parada, idPedro, 300);
             var amanha = DateTime.Today.AddDays(1);
 
@@ -35,14 +38,14 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             Assert.Equal(1, Host.Achar<Spinner>("SpinnerRotaConvencional").SelectedItemPosition);
             Host.Selecionar("SpinnerRotaConvencional", 2);
             Host.Digitar("TxtQuantidade", "120");
-            Host.Digitar("TxtTemperatura", "4");
+            Assert.False(Host.Achar<EditText>("TxtTemperatura").Enabled);
             Host.Clicar("ButSalvar");
 
             Assert.True(Host.Esperar(() => Host.UltimoResultado != null));
             Assert.Equal(Result.Ok, Host.UltimoResultado.Value.Codigo);
             var coleta = new CrudColeta().BuscarColeta(idPedro).Single();
             Assert.Equal(amanha.ToString("dd/MM/yyyy") + " 06:30", coleta.DataHora.ToString("dd/MM/yyyy HH:mm"));
-            Assert.Equal(("201", 2, DonoLinha, 120m), (coleta.CodigoRotaConvencional, coleta.PontoDeColetaCovencional, coleta.FreteiroRotaConvencional, coleta.Quantidade));
+            Assert.Equal(("201", 2, DonoLinha, 120m, 4.5m), (coleta.CodigoRotaConvencional, coleta.PontoDeColetaCovencional, coleta.FreteiroRotaConvencional, coleta.Quantidade, coleta.Temperatura));
             var total = new CrudColeta().BuscarColeta(parada.IdTanque).Single();
             Assert.True(total.TotalizadoTanque);
             Assert.Equal(300m, total.Quantidade);

@@ -25,15 +25,21 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             Assert.IsType<ActivityRotaItens>(Host.AtividadeAtual);
         }
 
-        [Fact]
-        public void IniciarFrete_BuscaNoServidorImportaGuardaOFreteiroEAbreORoteiro()
+        /// <summary>The driver selection of a new start, searching the server 127.0.0.1 for branch 0001.</summary>
+        void BuscarNoServidor()
         {
-            IniciarServidor();
             Host.Iniciar(App, Pasta);
             Host.Digitar("TxtServidor", "127.0.0.1");
             Host.Digitar("TxtFilial", "0001");
             Host.Clicar("ButBuscar");
             Host.Processar();
+        }
+
+        [Fact]
+        public void IniciarFrete_BuscaNoServidorImportaGuardaOFreteiroEAbreORoteiro()
+        {
+            IniciarServidor();
+            BuscarNoServidor();
 
             Host.Clicar("ButIniciar");
             Assert.Equal("Selecione o freteiro", Host.DialogoAtual.Mensagem);
@@ -77,14 +83,31 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
         [Fact]
         public void IniciarFrete_ServidorForaDoAr_MostraOErroESegueNaSelecao()
         {
-            Host.Iniciar(App, Pasta);
-            Host.Digitar("TxtServidor", "127.0.0.1");
-            Host.Digitar("TxtFilial", "0001");
-            Host.Clicar("ButBuscar");
-            Host.Processar();
+            BuscarNoServidor();
 
             Assert.Equal("Erro ao buscar no servidor", Host.DialogoAtual.Titulo);
             Assert.IsType<ActivitySelecaoFreteiro>(Host.AtividadeAtual);
+        }
+
+        [Fact]
+        public void IniciarFrete_ServidorCaiDuranteAImportacao_MantemOFreteAnterior()
+        {
+            DadosTeste.Base();
+            var parada = DadosTeste.Parada("11111111111", "Ana Souza", "1001", 1);
+            new CrudColeta().SalvarColeta(parada.IdTanque, "LEI01", System.DateTime.Now, false, 900m, 4m, null, null, null, null, null, false, 0, 0, null, false, false, null, 0);
+            IniciarServidor();
+            BuscarNoServidor();
+            Host.Selecionar("SpinnerFreteiro", 1);
+            Host.ClicarItem("ListViewRotas", 0);
+            Servidor.Parar();
+
+            Host.Clicar("ButIniciar");
+            Host.Processar();
+
+            Assert.Equal("Erro ao iniciar o frete", Host.DialogoAtual.Titulo);
+            Assert.Equal(new[] { "1001" }, new CrudRotaItens().Listar(new CrudRota().ListarRota().Single().IdRota).Select(t => t.Matricula));
+            Assert.Single(new CrudColeta().BuscarColeta(parada.IdTanque));
+            Assert.Single(new CrudProduto().Listar());
         }
 
         [Fact]

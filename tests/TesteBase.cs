@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using Android.App;
 using Android.Content;
 using Braneza.RecepcaoLeite.Droid.Dados;
@@ -33,6 +35,10 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
         }
 
         protected Servidor Servidor;
+        readonly CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
+
+        /// <summary>The device in Brazilian Portuguese, whose decimal separator is the comma, until the test ends.</summary>
+        protected void EmPortugues() => CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
 
         /// <summary>The stand-in server on 127.0.0.1:9000, answering from its data file and storing what it receives in a file of this test.</summary>
         protected Servidor IniciarServidor()
@@ -46,6 +52,8 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
         {
             Host.Parar();
             Servidor?.Parar();
+            CultureInfo.DefaultThreadCurrentCulture = null;
+            Thread.CurrentThread.CurrentCulture = cultura;
             if (Directory.Exists(Pasta)) Directory.Delete(Pasta, true);
         }
 

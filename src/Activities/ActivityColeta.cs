@@ -547,7 +547,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
             // so every collection from it carries the same value.
             if (temperatura.HasValue)
             {
-                TxtTemperatura.Text = temperatura.GetValueOrDefault().ToString();
+                TxtTemperatura.Text = temperatura.GetValueOrDefault().ToString(CultureInfo.InvariantCulture);
                 TxtTemperatura.Enabled = false;
             }
 
@@ -686,10 +686,10 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
 
                 if (SpinnerProduto.SelectedItemPosition < 0) throw new Exception("Selecione uma Produto");
                 if (TxtQuantidade.Text.IsNullOrEmpty()) throw new Exception("Informe a quantidade");
-                // Quantity is parsed with the invariant culture, so a comma decimal separator is
-                // not read as a decimal point.
-                if (Convert.ToDecimal(TxtQuantidade.Text, CultureInfo.InvariantCulture) <= 0) throw new Exception("Informe a quantidade");
-                if (TxtTemperatura.Text.IsNullOrEmpty()) throw new Exception("Informe a temperatura");
+                // Quantity and temperature are parsed with the invariant culture and a dot only, so
+                // a comma is refused here instead of being read as a thousands separator below.
+                if (!decimal.TryParse(TxtQuantidade.Text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out var quantidade) || quantidade <= 0) throw new Exception("Informe a quantidade");
+                if (!decimal.TryParse(TxtTemperatura.Text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out _)) throw new Exception("Informe a temperatura");
                 if (crudConfiguracoes.QuantidadeBocas > 0 && !this.TanqueComunitario)
                 {
                     if (bocasColeta == null || bocasColeta.Count == 0) throw new Exception("Informe a(s) boca(s) da coleta!");
@@ -743,7 +743,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                 // so BuscarDadosRecepcaoColeta below finds it and links the collection to it.
                 if (!TanqueComunitario && rotaObj != null && rotaObj.Tipo == ERota.Covos)
                 {
-                    decimal.TryParse(TxtTemperatura.Text, out decimal temperatura);
+                    decimal.TryParse(TxtTemperatura.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out decimal temperatura);
                     var cc = new CrudConfiguracoes();
                     crudDadosRecepcaoColeta.Salvar(
                                 CodigoRota,
@@ -831,12 +831,15 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
             catch (Exception ex)
             {
                 // Any failure before printing keeps the screen open with the entered values so the
-                // driver can correct and save again.
+                // driver can correct and save again; the list is read again, so a collection already
+                // saved before the failure hides an ordinary tank's form or takes its day on a
+                // shared tank, and is not saved twice.
                 RunOnUiThread(() =>
                 {
                     progressDialog.Hide();
                     progressDialog.Dispose();
                     MessageBox.Show(this, "Erro ao salvar a coleta", ex.Message, false);
+                    PreencherListaColeta();
                 });
             }
         }

@@ -159,15 +159,15 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                 return;
             }
 
-            // This parse uses the invariant culture, so the decimal separator must be a dot. Input
-            // like "12,5" either throws or gives the wrong value, and nothing here catches that.
-            if (Convert.ToDecimal(TxtQuantidade.Text, CultureInfo.InvariantCulture) <= (decimal)0)
+            // This parse uses the invariant culture and a dot only, so input like "12,5" or text is
+            // refused here instead of being read as 125 or throwing below; so is the temperature.
+            if (!decimal.TryParse(TxtQuantidade.Text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out decimal _quantidade) || _quantidade <= (decimal)0)
             {
                 MessageBox.Show(this, "Erro!", "Informe a quantidade", false);
                 return;
             }
 
-            if (TxtTemperatura.Text.IsNullOrEmpty())
+            if (!decimal.TryParse(TxtTemperatura.Text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out decimal _))
             {
                 MessageBox.Show(this, "Erro!", "Informe a temperatura", false);
                 return;
@@ -436,7 +436,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
             // locked so the collector cannot enter a different one.
             if (_temperaturaResponsavel != null)
             {
-                this.TxtTemperatura.Text = _temperaturaResponsavel.GetValueOrDefault(0).ToString();
+                this.TxtTemperatura.Text = _temperaturaResponsavel.GetValueOrDefault(0).ToString(CultureInfo.InvariantCulture);
                 this.TxtTemperatura.Enabled = false;
             }
         }

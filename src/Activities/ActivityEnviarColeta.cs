@@ -24,8 +24,8 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
         bool ticketImpresso;
 
         /// <summary>
-        /// Clears the freight session, up to three attempts five seconds apart; after the third
-        /// failure it returns without an error, so callers cannot tell whether clearing happened.
+        /// Clears the freight session, up to three attempts five seconds apart; the third failure
+        /// is thrown, so the send reports it instead of success.
         /// </summary>
         public static void FinalizarFreteiro()
         {
@@ -54,6 +54,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                 catch
                 {
                     counterError--;
+                    if (counterError == 0) throw;
                     System.Threading.Thread.Sleep((int)TimeSpan.FromSeconds(5).TotalMilliseconds);
                 }
             }
@@ -258,19 +259,19 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                     if (lstEnvioLocalizacao.Any())
                     {
                         lstEnvioLocalizacao.SetPropertySpecifiedToTrue();
-                        // The result of this upload is not checked, so local locations are cleared
-                        // whether or not the server accepted them.
+                        // Local locations are cleared only when the server accepted them, so
+                        // refused ones go again with the next send.
                         service.SalvarLocalizacao2(lstEnvioLocalizacao.ToArray(), out var resultLoc, out error);
-                        crudLocalizacao.Limpar();
+                        if (resultLoc) crudLocalizacao.Limpar();
                     }
 
                     var crudRecepcaoNaoColeta = new CrudRecepcaoNaoColetado();
                     var lstEnvioRecepcaoNaoColeta = crudRecepcaoNaoColeta.ListarParaEnvio();
                     lstEnvioRecepcaoNaoColeta.SetPropertySpecifiedToTrue();
                     service.SalvarRecepcaoNaoColeta2(lstEnvioRecepcaoNaoColeta.ToArray(), out var resultRecNaoColeta, out error);
-                    // Non-collection records are marked as exported regardless of
-                    // resultRecNaoColeta.
-                    crudRecepcaoNaoColeta.RegistroExportado(lstEnvioRecepcaoNaoColeta);
+                    // Non-collection records are marked as exported only when the server
+                    // accepted them, so refused ones go again with the next send.
+                    if (resultRecNaoColeta) crudRecepcaoNaoColeta.RegistroExportado(lstEnvioRecepcaoNaoColeta);
                 }
                 RunOnUiThread(() =>
                 {

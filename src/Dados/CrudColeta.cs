@@ -328,12 +328,12 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
                                     Rota.Tipo ",
                 r => new EntityTotalizacaoRota
                 {
-                    ProdutoId = r.GetString(0),
-                    DescricaProduto = r.GetString(1),
+                    ProdutoId = r.IsDBNull(0) ? null : r.GetString(0),
+                    DescricaProduto = r.IsDBNull(1) ? null : r.GetString(1),
                     Quantidade = r.GetDecimal(2),
-                    RotaNome = r.GetString(3),
-                    CodigoRota = r.GetString(4),
-                    TipoRota = r.GetString(5)
+                    RotaNome = r.IsDBNull(3) ? null : r.GetString(3),
+                    CodigoRota = r.IsDBNull(4) ? null : r.GetString(4),
+                    TipoRota = r.IsDBNull(5) ? null : r.GetString(5)
                 });
         }
 

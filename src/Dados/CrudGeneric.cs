@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace Braneza.RecepcaoLeite.Droid.Dados
 {
@@ -238,12 +239,12 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
 
                 using (SqliteCommand command = this.Connection.CreateCommand())
                 {
-                    // Parameters are added before CommandText is set, but AddParameters rewrites
-                    // CommandText for array values, so in this order that rewrite is overwritten
-                    // by the next line.
+                    // CommandText is set before the parameters are added, because AddParameters
+                    // rewrites CommandText for array values.
+                    command.CommandText = query;
+
                     AddParameters(command, parametros);
 
-                    command.CommandText = query;
                     command.Transaction = this._transaction;
 
                     retorno = command.ExecuteNonQuery();
@@ -301,9 +302,9 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
                 {
                     // An array value is expanded into one parameter per element. For @ids =
                     // {1,2,3} this adds @ids0, @ids1, @ids2 and turns "IN (@ids)" into "IN
-                    // (@ids0,@ids1,@ids2)". The replacement is plain text, so a parameter name
-                    // that is a prefix of another is replaced inside it too; an empty array leaves
-                    // nothing between the parentheses.
+                    // (@ids0,@ids1,@ids2)". Only the whole name is replaced, so a parameter name
+                    // that is a prefix of another leaves the longer one alone; an empty array
+                    // leaves nothing between the parentheses.
                     string[] itens = new string[((object[])item.Value).Length];
 
                     for (int i = 0, max = itens.Length; i < max; i++)
@@ -311,7 +312,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
                         itens[i] = item.ParameterName + i.ToString();
                         AddParameters(command, new SqliteParameter(itens[i], ((object[])item.Value)[i]));
                     }
-                    command.CommandText = command.CommandText.Replace(item.ParameterName, string.Join(",", itens));
+                    command.CommandText = Regex.Replace(command.CommandText, Regex.Escape(item.ParameterName) + @"\b", string.Join(",", itens));
                     continue;
                 }
                 command.Parameters.Add(item);

@@ -13,8 +13,8 @@ namespace Braneza.RecepcaoLeite.Droid.Util
         {
             try
             {
-                Limpar();
                 CrudGeneric.Instance.BeginTransaction();
+                Limpar();
 
                 ImportarReguaTanque(proxy);
                 ImportarRota(rotas);

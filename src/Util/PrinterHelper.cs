@@ -26,6 +26,7 @@ namespace Braneza.RecepcaoLeite.Droid.Util
             }
             catch
             {
+                _printerConnection?.Dispose();
                 _printerConnection = null;
                 throw;
             }
