@@ -1,7 +1,7 @@
 namespace Braneza.RecepcaoLeite.Droid.Dados
 {
 	/// <summary>
-	/// Situação do frete gravada em Configuracoes; ausente lê-se como FreteNaoIniciado.
+	/// The freight's state stored in Configuracoes; a missing value reads as FreteNaoIniciado.
 	/// </summary>
 	public enum ESituacaoFrete
 	{

@@ -4,7 +4,7 @@ using System.Data;
 namespace Braneza.RecepcaoLeite.Droid.Erros
 {
 	/// <summary>
-	/// Falha de acesso ao banco de dados, com a query e os parâmetros que a causaram.
+	/// A database failure, with the query and the parameters that caused it.
 	/// </summary>
 	public class DadosException : Exception
 	{

@@ -3,7 +3,7 @@ using System;
 namespace Braneza.RecepcaoLeite.Droid.Erros
 {
 	/// <summary>
-	/// Falha de impressão, separada das demais para que o envio peça para ser refeito.
+	/// A printing failure, kept apart from the others so the send asks for it to be redone.
 	/// </summary>
 	public class PrinterException : Exception
 	{

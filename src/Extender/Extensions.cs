@@ -8,7 +8,7 @@ namespace Braneza.RecepcaoLeite.Droid.Extender
 	public static class Extensions
 	{
 		/// <summary>
-		/// Mensagem da exceção seguida das mensagens das exceções internas, uma por linha.
+		/// The exception's message followed by those of its inner exceptions, one per line.
 		/// </summary>
 		public static string ToCascade(this Exception ex)
 		{
@@ -21,8 +21,8 @@ namespace Braneza.RecepcaoLeite.Droid.Extender
 		}
 
 		/// <summary>
-		/// Preenche o spinner com o texto de cada item, na mesma ordem do array, para que a
-		/// posição selecionada sirva de índice no array.
+		/// Fills the spinner with each item's text, in the array's order, so the selected position
+		/// indexes the array.
 		/// </summary>
 		public static void SetDataSourceFromArray<T>(this Spinner spinner, IEnumerable<T> items, Func<T, string> text)
 		{
@@ -30,8 +30,8 @@ namespace Braneza.RecepcaoLeite.Droid.Extender
 		}
 
 		/// <summary>
-		/// Marca como informadas todas as propriedades opcionais (XxxSpecified) dos objetos do
-		/// proxy, para que o serializador SOAP envie seus valores.
+		/// Sets every optional XxxSpecified property of the proxy objects, so the SOAP serializer
+		/// sends their values.
 		/// </summary>
 		public static void SetPropertySpecifiedToTrue<T>(this IEnumerable<T> items)
 		{

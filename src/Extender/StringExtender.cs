@@ -5,7 +5,7 @@ namespace Braneza.RecepcaoLeite.Droid.Extender
 {
 	public static class StringExtender
 	{
-		// Os segundos vêm de DateTime.Now.Second, sem zero à esquerda, por isso "s".
+		// The seconds come from DateTime.Now.Second, without a leading zero, hence "s".
 		private static readonly string[] FormatosData = { "dd/MM/yyyy HH:mm:s", "dd/MM/yyyy", "HH:mm" };
 
 		public static string Formatar(this string formato, params object[] valores)
@@ -19,8 +19,8 @@ namespace Braneza.RecepcaoLeite.Droid.Extender
 		}
 
 		/// <summary>
-		/// Lê datas nos formatos dos campos das telas; um texto que não é data devolve o valor
-		/// padrão informado.
+		/// Reads dates in the shapes of the screens' fields; a text that is no date returns the
+		/// given default.
 		/// </summary>
 		public static DateTime ToDateTime(this string texto, DateTime padrao)
 		{
@@ -28,7 +28,7 @@ namespace Braneza.RecepcaoLeite.Droid.Extender
 		}
 
 		/// <summary>
-		/// Um texto vazio ou que não é Guid devolve Guid.Empty.
+		/// An empty text or one that is no Guid returns Guid.Empty.
 		/// </summary>
 		public static Guid ToGuid(this string texto)
 		{

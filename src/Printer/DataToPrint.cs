@@ -1,8 +1,7 @@
 namespace Braneza.RecepcaoLeite.Droid.Printer
 {
 	/// <summary>
-	/// Um trecho a imprimir: texto no tamanho de fonte dado ou, com CodeBar, o código de barras
-	/// do texto.
+	/// A piece to print: text in the given font size or, with CodeBar, the text's bar code.
 	/// </summary>
 	public class DataToPrint
 	{

@@ -17,7 +17,7 @@ namespace Braneza.RecepcaoLeite.Droid.Printer
 	}
 
 	/// <summary>
-	/// Conexão RFCOMM (perfil serial) com a impressora Bluetooth pelo endereço MAC.
+	/// RFCOMM (serial port profile) connection to the Bluetooth printer by its MAC address.
 	/// </summary>
 	public class PrintConnection : IDisposable
 	{

@@ -4,13 +4,13 @@ using System.Text;
 namespace Braneza.RecepcaoLeite.Droid.Printer
 {
 	/// <summary>
-	/// Monta os comandos ESC/POS dos trechos e os envia pela conexão aberta.
+	/// Builds the ESC/POS commands of the pieces and sends them through the open connection.
 	/// </summary>
 	public class PrinterFactory
 	{
 		private const byte Esc = 0x1B;
 		private const byte Gs = 0x1D;
-		// Latin-1 coincide com a página WPC1252 (ESC t 16) nos acentos do português.
+		// Latin-1 matches code page WPC1252 (ESC t 16) for Portuguese accents.
 		private static readonly Encoding Codificacao = Encoding.GetEncoding("ISO-8859-1");
 
 		public PrinterFactory(PrinterType type)
@@ -19,7 +19,7 @@ namespace Braneza.RecepcaoLeite.Droid.Printer
 		}
 
 		/// <summary>
-		/// Só há impressoras Bluetooth com comandos ESC/POS.
+		/// Only Bluetooth printers with ESC/POS commands.
 		/// </summary>
 		public PrinterType Type { get; }
 
@@ -28,11 +28,11 @@ namespace Braneza.RecepcaoLeite.Droid.Printer
 			var bytes = new List<byte> { Esc, (byte)'@', Esc, (byte)'t', 16 };
 			foreach (var data in dataToPrintList)
 			{
-				// ESC ! 1 escolhe a fonte B (menor); ESC ! 0 volta à fonte A.
+				// ESC ! 1 picks font B (smaller); ESC ! 0 goes back to font A.
 				bytes.AddRange(new byte[] { Esc, (byte)'!', (byte)(data.FontSize == FontSize.Small ? 1 : 0) });
 				if (data.CodeBar)
 				{
-					// Altura 80 pontos, largura 2, texto legível abaixo, GS k m com o texto terminado em NUL.
+					// Height 80 dots, width 2, readable text below, GS k m with the text ended by NUL.
 					bytes.AddRange(new byte[] { Gs, (byte)'h', 80, Gs, (byte)'w', 2, Gs, (byte)'H', 2, Gs, (byte)'k', (byte)data.CodeBarType });
 					bytes.AddRange(Codificacao.GetBytes(data.Text));
 					bytes.AddRange(new byte[] { 0, (byte)'\n' });

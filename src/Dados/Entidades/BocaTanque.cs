@@ -4,7 +4,7 @@ using System.Linq;
 namespace Braneza.RecepcaoLeite.Droid.Dados.Entidades
 {
 	/// <summary>
-	/// Uma boca (compartimento) do tanque do veículo, numerada a partir de 1.
+	/// A compartment (boca) of the truck's tank, numbered from 1.
 	/// </summary>
 	public class BocaTanque
 	{
@@ -17,7 +17,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados.Entidades
 		}
 
 		/// <summary>
-		/// Texto mostrado na lista de escolha das bocas.
+		/// Text shown in the compartment picker.
 		/// </summary>
 		public override string ToString()
 		{

@@ -1,7 +1,7 @@
 namespace Braneza.RecepcaoLeite.Droid.Dados.Entidades
 {
 	/// <summary>
-	/// Forma de cálculo do pagamento dos produtores de uma rota convencional
+	/// How the producers of a conventional route are paid
 	/// (RotasConvencionais.CalculoPagtProdutores).
 	/// </summary>
 	public enum PerecentualLinha : sbyte
