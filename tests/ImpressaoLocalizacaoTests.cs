@@ -11,8 +11,8 @@ using Xunit;
 namespace Braneza.RecepcaoLeite.Droid.Tests
 {
     /// <summary>
-    /// Job 13 (ticket to the Bluetooth printer through PrinterHelper and .Printer) and job 11
-    /// (boot receiver, LocationService, each GPS fix stored).
+    /// The ticket to the Bluetooth printer through PrinterHelper and .Printer, and the boot
+    /// receiver with LocationService storing each GPS fix.
     /// </summary>
     public class ImpressaoLocalizacaoTests : TesteBase
     {

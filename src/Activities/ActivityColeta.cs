@@ -723,7 +723,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                     numeroLinha = rota.PontoDeColeta;
                     // The line owner is recorded only for routes whose producer payment
                     // calculation is the 100 or 50 percent kind; other routes leave it null.
-                    if (rota.CalculoPagtProdutores == (sbyte)PerecentualLinha.Percentual100 || rota.CalculoPagtProdutores == (sbyte)PerecentualLinha.Percentual50)
+                    if (rota.CalculoPagtProdutores == (sbyte)PercentualLinha.Percentual100 || rota.CalculoPagtProdutores == (sbyte)PercentualLinha.Percentual50)
                     {
                         proprietarioLinha = rota.ProprietarioLinha;
                     }

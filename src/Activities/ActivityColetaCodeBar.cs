@@ -16,7 +16,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
     [Activity(Label = "Digitação da Coleta por Leitura", Icon = "@drawable/app", Exported = true, Theme = "@android:style/Theme.Holo")]
     public class ActivityColetaCodeBar : Activity
     {
-        #region [ Attribures, Method Track ]
+        #region [ Attributes ]
 
         const int DATE_DIALOG_ID = 0;
         const int TIME_DIALOG_ID = 1;
@@ -195,13 +195,13 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                     CrudGeneric.Instance.BeginTransaction();
 
                     CrudConfiguracoes _crudConfiguracao = new CrudConfiguracoes();
-                    CrudDadosRecepcaoColeta _crudRotaColeta = new CrudDadosRecepcaoColeta();
+                    CrudDadosRecepcaoColeta _crudDadosRecepcaoColeta = new CrudDadosRecepcaoColeta();
                     // Salvar adds any volume already recorded for this tank on the route to the new
                     // quantity. For example, 300 already stored plus 200 entered saves 500 as the
                     // available volume.
                     decimal _quantidadeDisponivel = Convert.ToDecimal(this.TxtQuantidade.Text, System.Globalization.CultureInfo.InvariantCulture);
 
-                    string _rotaTransportadorId = _crudRotaColeta.Salvar(this.CodigoRota,
+                    string _dadosRecepcaoColetaGuid = _crudDadosRecepcaoColeta.Salvar(this.CodigoRota,
                         DateTime.Now,
                         DateTime.Now,
                         1,
@@ -217,16 +217,16 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                     _crudColeta.SalvarColetaResponsavel(this.IdTanque, this._produtos[SpinnerProduto.SelectedItemPosition].ProdutoId,
                         Convert.ToDecimal(TxtQuantidade.Text, CultureInfo.InvariantCulture),
                         Convert.ToDecimal(TxtTemperatura.Text, CultureInfo.InvariantCulture),
-                        _rotaTransportadorId);
+                        _dadosRecepcaoColetaGuid);
 
                     CrudGeneric.Instance.CommitTransaction();
                 }
-                catch (Exception exErrorSincronizacao)
+                catch (Exception exErroColeta)
                 {
                     // After a rollback the method returns before SetResult and Finish, so the
                     // caller never sees a result for a save that failed.
                     CrudGeneric.Instance.RollbackTransaction();
-                    MessageBox.Show(this, "Erro", exErrorSincronizacao.Message, false);
+                    MessageBox.Show(this, "Erro", exErroColeta.Message, false);
                     return;
                 }
             }
@@ -254,7 +254,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
 
             // This runs after either save path, using the same parsed quantity and temperature and
             // the generated barcode.
-            this.ImprimirTikcet(_dataHora, Convert.ToDecimal(TxtQuantidade.Text, CultureInfo.InvariantCulture), Convert.ToDecimal(TxtTemperatura.Text, CultureInfo.InvariantCulture), _codigoBarras);
+            this.ImprimirTicket(_dataHora, Convert.ToDecimal(TxtQuantidade.Text, CultureInfo.InvariantCulture), Convert.ToDecimal(TxtTemperatura.Text, CultureInfo.InvariantCulture), _codigoBarras);
 
             Intent intent = new Intent();
             // The caller receives the tank id with Result.Ok only after a successful save.
@@ -319,7 +319,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
             MessageBox.Show(this, "Erro!", "Produtor não encontrado nas rotas do frete: " + _codigo, false);
         }
 
-        private void ImprimirTikcet(DateTime dataHora, decimal quantidade, decimal temperatura, string codeBar)
+        private void ImprimirTicket(DateTime dataHora, decimal quantidade, decimal temperatura, string codeBar)
         {
             CrudConfiguracoes _crudConfiguracoes = new CrudConfiguracoes();
             Produtor _produtorObj = new CrudProdutor().Buscar(this.IdTanque);
@@ -457,13 +457,13 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
 
         private void SetHoraColeta(object sender, TimePickerDialog.TimeSetEventArgs e)
         {
-            TimePicker _frmColeta = sender as TimePicker;
+            TimePicker oPicker = sender as TimePicker;
 
-            if (_frmColeta == null)
+            if (oPicker == null)
                 return;
 
             // Hours and minutes are zero-padded, so 9:05 becomes "09:05", matching HH:mm.
-            TxtHora.Text = StringExtender.Formatar("{0:00}:{1:00}", _frmColeta.CurrentHour, _frmColeta.CurrentMinute);
+            TxtHora.Text = StringExtender.Formatar("{0:00}:{1:00}", oPicker.CurrentHour, oPicker.CurrentMinute);
         }
         #endregion
     }

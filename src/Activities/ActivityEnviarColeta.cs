@@ -80,7 +80,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
             if (listColetasEditadas == null) return new List<DadosRecepcaoColeta>();
 
             Helper helper = new Helper();
-            var crudRotaItens = new CrudTanque();
+            var crudTanque = new CrudTanque();
             var crudColeta = new CrudColeta();
 
             var crudDadosRecepcaoColeta = new CrudDadosRecepcaoColeta();
@@ -113,7 +113,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
 
                     // Deferred query: it runs again for every collection tested by Contains below;
                     // call ToList on it if the tank lookup becomes expensive.
-                    var produtores = crudRotaItens.ListarProdutoresAssociado(row.IdTanque).Select(t => t.IdNumero);
+                    var produtores = crudTanque.ListarProdutoresAssociado(row.IdTanque).Select(t => t.IdNumero);
                     var coletasComunitario = listColetasEditadas.Where(t => produtores.Contains(t.IdNumero) && t.TanqueComunitario).ToList();
                     if (coletasComunitario.Any())
                     {
@@ -435,7 +435,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                 // Routes with no positive quantity are left off the printout.
                 if (item.Quantidade <= 0) continue;
 
-                texto += string.Format("Produto:{0} - {1}\n", item.ProdutoId, item.DescricaProduto);
+                texto += string.Format("Produto:{0} - {1}\n", item.ProdutoId, item.DescricaoProduto);
                 texto += string.Format("Rota:{0} - {1}\n", item.CodigoRota, item.RotaNome);
                 texto += string.Format("Tipo:{0}\n", item.TipoRota);
                 texto += string.Format("Qtd.:{0}\n", item.Quantidade.ToString("F2"));

@@ -76,7 +76,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
         /// </summary>
         public decimal BuscarQuantidadeTotalColetas(int idTanqueResponsavel)
         {
-            var tmp = CrudGeneric.Instance.ExecutarConsultaLinhaUnica(@"select SUM(quantidade) from coleta where idtanque in
+            var total = CrudGeneric.Instance.ExecutarConsultaLinhaUnica(@"select SUM(quantidade) from coleta where idtanque in
 				(select idtanque from tanque where idassociado is not null and idrotaitens =
 				(select idrotaitens from tanque where tanque.IdTanque = @IdTanqueResponsavel limit 1))", 
                 r => new
@@ -85,10 +85,10 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
                 },
                 new SqliteParameter("IdTanqueResponsavel", idTanqueResponsavel));
 
-            if (tmp == null)
+            if (total == null)
                 return decimal.Zero;
 
-            return tmp.Quantidade;
+            return total.Quantidade;
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
         /// </summary>
         public decimal? BuscarTemperaturaResponsavel(int idTanque)
         {
-            var tmp = CrudGeneric.Instance.ExecutarConsultaLinhaUnica(@"SELECT Coleta.Temperatura
+            var coletaResponsavel = CrudGeneric.Instance.ExecutarConsultaLinhaUnica(@"SELECT Coleta.Temperatura
                 FROM Tanque
                 INNER JOIN Coleta ON Coleta.IdTanque = Tanque.IdTanque
                 WHERE
@@ -112,8 +112,8 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
                 },
                 new SqliteParameter("@idTanque", idTanque));
 
-            if (tmp != null && tmp.Temperatura != 999)
-                return tmp.Temperatura;
+            if (coletaResponsavel != null && coletaResponsavel.Temperatura != 999)
+                return coletaResponsavel.Temperatura;
 
             return null;
         }
@@ -329,7 +329,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
                 r => new EntityTotalizacaoRota
                 {
                     ProdutoId = r.IsDBNull(0) ? null : r.GetString(0),
-                    DescricaProduto = r.IsDBNull(1) ? null : r.GetString(1),
+                    DescricaoProduto = r.IsDBNull(1) ? null : r.GetString(1),
                     Quantidade = r.GetDecimal(2),
                     RotaNome = r.IsDBNull(3) ? null : r.GetString(3),
                     CodigoRota = r.IsDBNull(4) ? null : r.GetString(4),
@@ -484,7 +484,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
             // BocasColeta are reused so each call rewrites the same totalizer row instead of
             // creating a new one. When the tank has no pickup yet, the current time and a fresh
             // Guid are used.
-            var tmp = CrudGeneric.Instance.ExecutarConsultaLinhaUnica(@"SELECT 
+            var tanqueResponsavel = CrudGeneric.Instance.ExecutarConsultaLinhaUnica(@"SELECT 
                         Tanque.IdTanque,
                         Coleta.DataHora,
 						Coleta.Guid,
@@ -522,15 +522,15 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
                     @dadosRecepcaoColetaGuid);
 
                 UPDATE Tanque SET EfetuouColeta=1 WHERE IdTanque = @IdTanqueResponsavel",
-                new SqliteParameter("@IdTanqueResponsavel", tmp.IdTanque),
+                new SqliteParameter("@IdTanqueResponsavel", tanqueResponsavel.IdTanque),
                 new SqliteParameter("@ProdutoId", produtoId),
-                new SqliteParameter("@DataHora", tmp.DataHora),
+                new SqliteParameter("@DataHora", tanqueResponsavel.DataHora),
                 new SqliteParameter("@TanqueComunitario", false),
                 new SqliteParameter("@Quantidade", quantidadeColetaTc),
                 new SqliteParameter("@Temperatura", temperatura),
                 new SqliteParameter("@TotalizadorTanque", true),
-                new SqliteParameter("@Guid", tmp.Guid),
-                new SqliteParameter("BocasColeta", tmp.BocasColeta),
+                new SqliteParameter("@Guid", tanqueResponsavel.Guid),
+                new SqliteParameter("BocasColeta", tanqueResponsavel.BocasColeta),
                 new SqliteParameter("dadosRecepcaoColetaGuid", dadosRecepcaoColetaGuid));
         }
     }

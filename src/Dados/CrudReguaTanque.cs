@@ -88,13 +88,13 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
 
                 // Each reading is stored under the header Id, which is what ListarReguaTanque
                 // later filters by.
-                foreach (var tblReguaTanqueItense in tblReguaTanque.TblReguaTanqueItens)
+                foreach (var tblReguaTanqueItem in tblReguaTanque.TblReguaTanqueItens)
                 {
                     CrudGeneric.Instance.ExecutarNonQuery(
                         "INSERT INTO tblReguaTanqueItens (TanqueId, MedicaoMm, MedicaoLitros) values  (@TanqueId, @MedicaoMm, @MedicaoLitros)",
                         new SqliteParameter("TanqueId", tblReguaTanque.Id),
-                        new SqliteParameter("MedicaoMm", tblReguaTanqueItense.MedicaoMm),
-                        new SqliteParameter("MedicaoLitros", tblReguaTanqueItense.MedicaoLitros)
+                        new SqliteParameter("MedicaoMm", tblReguaTanqueItem.MedicaoMm),
+                        new SqliteParameter("MedicaoLitros", tblReguaTanqueItem.MedicaoLitros)
                         );
                 }
             }

@@ -19,7 +19,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
 		{
 			// Used as IdResponsavelTanque, the producer number joined with the property sequence,
 			// matching Propriedade.idPropriedade in Listar.
-			var idRota = rotaItem.IdNumero + rotaItem.PropriedadeSequencial;
+			var idResponsavelTanque = rotaItem.IdNumero + rotaItem.PropriedadeSequencial;
 		    // Next key is the current max plus one, so two inserts running at once may pick the
 		    // same key.
 		    rotaItem.IdRotaItens = CrudGeneric.Instance.ExecutarConsultaMax("RotaItens", "IdRotaItens") + 1;
@@ -31,7 +31,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
 					"(@IdRotaItens, @IdRota, @IdResponsavelTanque, @Sequencia, @PagtoIndividual)",
 				new SqliteParameter("@IdRotaItens", rotaItem.IdRotaItens),
 				new SqliteParameter("@IdRota", rotaItem.TipoRota + rotaItem.CodigoRota),
-				new SqliteParameter("@IdResponsavelTanque", idRota),
+				new SqliteParameter("@IdResponsavelTanque", idResponsavelTanque),
 				new SqliteParameter("@Sequencia", rotaItem.Sequencia),
 				new SqliteParameter("@PagtoIndividual", rotaItem.PagtoIndividual));
 		}

@@ -42,7 +42,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
 			{
 				// Filters both by the property owner and by the route's producer, so only routes
 				// where both equal the given producer come back.
-				var sqlCatchas = @"select
+				var sqlRotasTanque = @"select
 						RotasConvencionais.CodigoRota, RotasConvencionais.Produtor, 
 						RotasConvencionais.NomeRota, RotasConvencionais.PontoDeColeta, 
 						RotasConvencionais.CalculoPagtProdutores, RotasConvencionais.ProprietarioLinha
@@ -51,7 +51,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
 						INNER JOIN RotasConvencionais ON Tanque.CodigoRotaConvencional = RotasConvencionais.CodigoRota 
                         where  Propriedade.IdNumero = @Produtor and tanque.IdTanque = @IdTanque and RotasConvencionais.Produtor = @Produtor";
 
-				var rosCatchas = CrudGeneric.Instance.ExecutarConsulta(sqlCatchas,
+				var rotasTanque = CrudGeneric.Instance.ExecutarConsulta(sqlRotasTanque,
 									r => new RotasConvencionais()
 									{
 										CodigoRota = r.GetString(0),
@@ -65,11 +65,11 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
 									, new SqliteParameter("IdTanque", idTanque.GetValueOrDefault()));
 
 				// An empty result is not returned; the code goes on to the plain producer query.
-				if (rosCatchas.Any())
+				if (rotasTanque.Any())
 				{
 					// Rows already carry this producer from the query, so the filter changes
 					// nothing here.
-					return rosCatchas.Where(t => t.Produtor == produtor).ToList();
+					return rotasTanque.Where(t => t.Produtor == produtor).ToList();
 				}
 
 			}

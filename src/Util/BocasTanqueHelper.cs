@@ -34,12 +34,12 @@ namespace Braneza.RecepcaoLeite.Droid.Util
 			var coleta = crudColeta.BuscarColeta(idTanque).FirstOrDefault();
 			if (coleta != null && !string.IsNullOrEmpty(coleta.BocasColeta))
 			{
-				var bocasSeleciondas = coleta.BocasColeta.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
+				var bocasSalvas = coleta.BocasColeta.Split(new[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
 				foreach (var boca in sourceList)
 				{
 					// BocasColeta holds sequences separated by ";", and matching is an exact
 					// string comparison, so a saved token "01" would not pre-check sequence 1.
-					if (bocasSeleciondas.Contains(boca.Sequencia.ToString(CultureInfo.InvariantCulture)))
+					if (bocasSalvas.Contains(boca.Sequencia.ToString(CultureInfo.InvariantCulture)))
 					{
 						boca.Selecionada = true;
 						list.SetItemChecked(sourceList.IndexOf(boca), true);

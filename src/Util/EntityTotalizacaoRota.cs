@@ -6,7 +6,7 @@ namespace Braneza.RecepcaoLeite.Droid.Util
   public class EntityTotalizacaoRota
   {
     public string CodigoRota { get; set; }
-    public string DescricaProduto { get; set; }
+    public string DescricaoProduto { get; set; }
     public string ProdutoId { get; set; }
     public decimal Quantidade { get; set; }
     public decimal? QuantidadeComDadosRecepcao { get; set; }

@@ -127,8 +127,8 @@ namespace Braneza.RecepcaoLeite.Droid.Util
             CrudReguaTanque crudReguaTanque = new CrudReguaTanque();
             crudReguaTanque.Limpar();
 
-            CrudMotivoNaoColeta crudMotivoNAoColeta = new CrudMotivoNaoColeta();
-            crudMotivoNAoColeta.Limpar();
+            CrudMotivoNaoColeta crudMotivoNaoColeta = new CrudMotivoNaoColeta();
+            crudMotivoNaoColeta.Limpar();
         }
 
         static void ImportarProduto(Produto[] produtos)

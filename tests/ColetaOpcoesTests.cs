@@ -13,19 +13,19 @@ using Xunit;
 namespace Braneza.RecepcaoLeite.Droid.Tests
 {
     /// <summary>
-    /// Jobs 5 to 8 on ActivityColeta: shared tank, non-collection, compartments, delete and reprint.
+    /// ActivityColeta's shared tank, non-collection, compartments, delete and reprint.
     /// </summary>
-    public class ColetaJobsTests : TesteBase
+    public class ColetaOpcoesTests : TesteBase
     {
         const string Pedro = "45678901234", DonoLinha = "55566677788";
 
-        // ---- job 5: shared tank ----
+        // ---- shared tank ----
 
         [Fact]
         public void TanqueComunitario_DataHoraERotaEscolhidas_GravaColetaComDonoDaLinhaEMantemOTotal()
         {
             EmPortugues();
-            var (parada, idPedro) = Comunitario((int)PerecentualLinha.Percentual100, 1, 2);
+            var (parada, idPedro) = Comunitario((int)PercentualLinha.Percentual100, 1, 2);
             // The shared tank's own collection fixes the temperature of its producers.
             new CrudColeta().SalvarColeta(parada.IdTanque, "LEI01", DateTime.Now, false, 180m, 4.5m, null, null, null, null, null, false, 0, 0, null, false, false, null, 0m);
             AbrirComunitario(parada, idPedro, 300);
@@ -91,7 +91,7 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             Assert.Equal(("201", (string)null), (coleta.CodigoRotaConvencional, coleta.FreteiroRotaConvencional));
         }
 
-        // ---- job 6: non-collection ----
+        // ---- non-collection ----
 
         [Fact]
         public void NaoColetar_MotivoImportado_GravaParaEnvioEFecha()
@@ -132,7 +132,7 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             Assert.Null(Host.UltimoResultado);
         }
 
-        // ---- job 7: compartments ----
+        // ---- compartments ----
 
         [Fact]
         public void Bocas_PedidasAoSalvarEEditadasPeloMenu_GravaEImprimeNoTicket()
@@ -199,7 +199,7 @@ namespace Braneza.RecepcaoLeite.Droid.Tests
             Assert.Empty(new CrudColeta().BuscarColeta(parada.IdTanque));
         }
 
-        // ---- job 8: delete and reprint ----
+        // ---- delete and reprint ----
 
         [Fact]
         public void ToqueLongo_ReimprimeOTextoGravadoEExcluiDevolvendoOVolumeDaRecepcao()

@@ -4,7 +4,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados.Entidades
 	/// How the producers of a conventional route are paid
 	/// (RotasConvencionais.CalculoPagtProdutores).
 	/// </summary>
-	public enum PerecentualLinha : sbyte
+	public enum PercentualLinha : sbyte
 	{
 		Percentual100 = 1,
 		Percentual50 = 2
