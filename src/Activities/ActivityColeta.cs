@@ -294,8 +294,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
             var idTanque = TanqueComunitario ? IdTanqueComunitario : IdTanque;
             var crudDadosRecepcaoColeta = new CrudDadosRecepcaoColeta();
             var lista = crudDadosRecepcaoColeta.Listar();
-            var dados = lista.FirstOrDefault(t => t.IdTanque == idTanque);
-            return dados;
+            return lista.FirstOrDefault(t => t.IdTanque == idTanque);
         }
 
         private void ButSalvar_Click(object sender, EventArgs e)
@@ -368,8 +367,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
         {
             try
             {
-                var location = locMgr?.GetLastKnownLocation(LocationManager.GpsProvider);
-                return location;
+                return locMgr?.GetLastKnownLocation(LocationManager.GpsProvider);
             }
             catch (Exception ex)
             {

@@ -161,7 +161,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
 
             // This parse uses the invariant culture and a dot only, so input like "12,5" or text is
             // refused here instead of being read as 125 or throwing below; so is the temperature.
-            if (!decimal.TryParse(TxtQuantidade.Text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out decimal _quantidade) || _quantidade <= (decimal)0)
+            if (!decimal.TryParse(TxtQuantidade.Text, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out decimal _quantidade) || _quantidade <= 0)
             {
                 MessageBox.Show(this, "Erro!", "Informe a quantidade", false);
                 return;
@@ -199,7 +199,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                     // Salvar adds any volume already recorded for this tank on the route to the new
                     // quantity. For example, 300 already stored plus 200 entered saves 500 as the
                     // available volume.
-                    decimal _quantidadeDisponivel = Convert.ToDecimal(this.TxtQuantidade.Text, System.Globalization.CultureInfo.InvariantCulture);
+                    decimal _quantidadeDisponivel = Convert.ToDecimal(this.TxtQuantidade.Text, CultureInfo.InvariantCulture);
 
                     string _dadosRecepcaoColetaGuid = _crudDadosRecepcaoColeta.Salvar(this.CodigoRota,
                         DateTime.Now,
@@ -210,8 +210,8 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                         _quantidadeDisponivel,
                         DateTime.Now,
                         DateTime.Now,
-                        (decimal)0,
-                        (decimal)0,
+                        0,
+                        0,
                         this.IdTanque, null);
 
                     _crudColeta.SalvarColetaResponsavel(this.IdTanque, this._produtos[SpinnerProduto.SelectedItemPosition].ProdutoId,
@@ -249,7 +249,7 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                     false,
                     false,
                     null,
-                    (decimal)0);
+                    0);
 
 
             // This runs after either save path, using the same parsed quantity and temperature and
@@ -376,9 +376,8 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                 {
                     args.Handled = false;
 
-                    var keyCode = args.KeyCode;
                     // A scanner types the code and sends Enter, which searches it.
-                    if (keyCode == Keycode.Enter && args.Event.Action == KeyEventActions.Down)
+                    if (args.KeyCode == Keycode.Enter && args.Event.Action == KeyEventActions.Down)
                     {
                         BuscarCodeBar();
                         args.Handled = true;

@@ -127,9 +127,8 @@ namespace Braneza.RecepcaoLeite.Droid.Activities
                             // Community copies swap collected and received volumes, e.g. collected
                             // 1000 and received 980 become collected 980 and received 1000.
                             var volumeColetaTemp = newRow.VolumeColeta;
-                            var volumeRecepcaoTemp = newRow.VolumeRecepcao;
 
-                            newRow.VolumeColeta = volumeRecepcaoTemp;
+                            newRow.VolumeColeta = newRow.VolumeRecepcao;
                             newRow.VolumeRecepcao = volumeColetaTemp;
 
                             listParaEnvio.Add(newRow);

@@ -19,7 +19,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
 			// An absent key or a NULL value reads as 0, so the counter starts from zero on a fresh
 			// database.
 			get => Convert.ToInt32(GetValor("ContadorCodigoBarras") == DBNull.Value ? 0 : GetValor("ContadorCodigoBarras"));
-			set => SetValor("ContadorCodigoBarras", (int)value);
+			set => SetValor("ContadorCodigoBarras", value);
 		}
 
 		public int DiasLimiteColetaLeiteMaximo
@@ -194,11 +194,9 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
 		{
 			// Returns null when the key has no row, or DBNull when the row holds NULL; callers
 			// above treat both cases.
-			var valor = CrudGeneric.Instance.ExecutarConsultaLinhaUnica(@"SELECT Valor FROM Configuracoes WHERE Codigo = @codigo",
+			return CrudGeneric.Instance.ExecutarConsultaLinhaUnica(@"SELECT Valor FROM Configuracoes WHERE Codigo = @codigo",
 				r => r.GetValue(0),
 				new SqliteParameter("@codigo", codigo));
-
-			return valor;
 		}
 		private void SetValor(string codigo, object valor)
 		{

@@ -30,7 +30,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
                                     Guid = d.IsDBNull(6) ? null : d.GetValue(6).ToString(),
                                     VolumeRecepcao = d.IsDBNull(7) ? 0 : d.GetDecimal(7),
 									Regua = d.IsDBNull(8) ? null : d.GetDecimal(8)
-                                }); ;
+                                });
 		}
 
 

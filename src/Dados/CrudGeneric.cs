@@ -48,7 +48,7 @@ namespace Braneza.RecepcaoLeite.Droid.Dados
                         SqliteConnection.CreateFile(pathToDatabase);
                     }
 
-                    string connString = string.Format($"Data Source={pathToDatabase}");
+                    string connString = $"Data Source={pathToDatabase}";
 
                     _connection = new SqliteConnection(connString);
                     _connection.Open();
